@@ -1,0 +1,1428 @@
+using System.Runtime.InteropServices;
+using Autodesk.Aec.Ifc.Common;
+using Autodesk.Aec.Ifc.Customized;
+using Autodesk.Aec.Ifc.FrameWork;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// Converts framework geometry into a native modeler body. The elliptic and right-circular
+    /// primitives, polyhedron and box types fall through to the unsupported-geometry exception
+    /// rather than returning a body.
+    /// </summary>
+    internal static unsafe void* td(FwGeometry geo, double dHalfSpaceExtend)
+    {
+        // The warning count is taken first so the finally block can tell whether any conversion
+        // step pushed new warnings onto the message stack.
+        int messageStackWarningCount = AppLogger.GetMessageStackWarningCount();
+        try
+        {
+            switch (geo.GeometryType)
+            {
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_BLOCK:
+                    FwBlock block = (FwBlock)geo;
+                    return tm(block);
+
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_ELLIPTIC_CONE:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_ELLIPTIC_CONE_HQ:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_ELLIPTIC_CYLINDER:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_ELLIPTIC_CYLINDER_HQ:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_ELLIPTIC_SPHERE:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_ELLIPTIC_SPHERE_HQ:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_FRUSTUM_ELLIPTIC_CONE:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_FRUSTUM_ELLIPTIC_CONE_HQ:
+                    break;
+
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_BREPSOLID:
+                    FwBrepSolid solid = (FwBrepSolid)geo;
+                    return te(solid);
+
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_CSGSOLID:
+                    FwCSGSolid csg = (FwCSGSolid)geo;
+                    return tg(csg);
+
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_HALFSPACE_SOLID:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_HALFSPACE_SOLID_BOX:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_HALFSPACE_SOLD_POLYGONALBOUNDED:
+                    FwHalfSpaceSolid halfspace = (FwHalfSpaceSolid)geo;
+                    // Half-space solids are unbounded; dHalfSpaceExtend is passed on so tl can
+                    // give them a finite size.
+                    return tl(halfspace, dHalfSpaceExtend);
+
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_EXTRUDED_AREASOLID:
+                    FwExtrudedAreaSolid extruded = (FwExtrudedAreaSolid)geo;
+                    return th(extruded);
+
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_REVOLVED_AREASOLID:
+                    FwRevolvedAreaSolid revolved = (FwRevolvedAreaSolid)geo;
+                    return ti(revolved);
+
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_POLYHEDRON_SOLID:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_RTO_BOX:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_RIGHT_CIRCULAR_CONE:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_RIGHT_CIRCULAR_CONE_HQ:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_RIGHT_CIRCULAR_CYLINDER:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_RIGHT_CIRCULAR_CYLINDER_HQ:
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_RIGHT_CIRCULAR_SPHERE:
+                    break;
+
+                case E_FWGEOMTYPE.E_FWGEOMTYPE_BREP_SHELL:
+                    FwBrepShell shell = (FwBrepShell)geo;
+                    return tf(shell);
+            }
+            // Reached only for types that break out of the switch; this is message code 1002, the
+            // same code the finally block logs as a warning.
+            throw new FwException(Utils.GetMessageFromCode(1002, new object[]
+            {
+                "CmStream",
+                "CreateAecAcisBodyFromFwGeometry()"
+            }));
+        }
+        catch (FwException ex)
+        {
+            // The original exception is logged in full, then replaced by a generic 1004 message,
+            // so callers see only the wrapped failure text.
+            string messageFromCode = Utils.GetMessageFromCode(1004, new object[]
+            {
+                "CmStream",
+                "CreateAecAcisBodyFromFwGeometry()"
+            });
+            AppLogger.LogException(ex);
+            throw new FwException(messageFromCode);
+        }
+        finally
+        {
+            // This runs on success and on failure alike, so one summary warning is logged whenever
+            // the count changed, in addition to any rethrown exception.
+            if (messageStackWarningCount != AppLogger.GetMessageStackWarningCount())
+            {
+                AppLogger.LogWarning(Utils.GetMessageFromCode(1002, new object[]
+                {
+                    "CmStream",
+                    "CreateAecAcisBodyFromFwGeometry()"
+                }));
+            }
+        }
+    }
+
+    internal static unsafe void* tf(FwBrepShell brep)
+    {
+        return CreateAsmBodyFromFwFaceSetList(brep.FaceSets);
+    }
+
+    internal static unsafe void tj(AcGeLine3d* line)
+    {
+        beb((AcGeEntity3d*)line);
+    }
+
+    internal static unsafe void tk(AcGePlane* plane)
+    {
+        beb((AcGeEntity3d*)plane);
+    }
+
+    internal static unsafe void tp(std.ac* _This)
+    {
+        tv(_This);
+    }
+
+    /// <summary>
+    /// Copies nCount points into a buffer of nBufLen points, with each point taking 24 bytes (three
+    /// doubles); 10 points are therefore checked as 240 bytes against nBufLen * 24. A count of zero
+    /// or less does nothing. bSameBuffer picks the overlap-tolerant ur path; otherwise uq is used.
+    /// </summary>
+    internal static unsafe void ty(AcGePoint3d* pDest, int nBufLen, AcGePoint3d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            ur(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+            return;
+        }
+        uq(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+    }
+
+    internal static unsafe void tz(void** _Obj, void** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    /// <summary>
+    /// Returns a fixed upper bound on the element count, with the same value on every call.
+    /// </summary>
+    internal static unsafe ulong uf(std.ac* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe void* up(ulong _Bytes)
+    {
+        // A zero-byte request yields null without allocating, so callers must accept null as a
+        // valid empty buffer.
+        if (_Bytes == 0L)
+        {
+            return null;
+        }
+        // Requests of 4096 bytes or more go to uo and smaller ones to the plain operator new, so
+        // the matching release has to go through the same size split.
+        if (_Bytes >= 4096)
+        {
+            return uo(_Bytes);
+        }
+        return @new(_Bytes);
+    }
+
+    /// <summary>
+    /// Bounds-checked memmove: source size 0 is success even with null pointers; a null destination
+    /// or source sets errno to 22 and returns 22; a destination smaller than the source sets and
+    /// returns 34. Overlapping ranges are allowed because the copy is a memmove.
+    /// </summary>
+    internal static unsafe int ur(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        if (_SourceSize == 0L)
+        {
+            return 0;
+        }
+        if (_Destination == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_Source == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        // The comparison is in bytes, not elements, so callers must scale both sizes by the same
+        // element size before calling.
+        if (_DestinationSize < _SourceSize)
+        {
+            *_errno() = 34;
+            _invalid_parameter_noinfo();
+            return 34;
+        }
+        memmove(_Destination, _Source, _SourceSize);
+        return 0;
+    }
+
+    internal static unsafe void ux(AecRmCString* _This)
+    {
+        bew((ATL.au*)_This);
+    }
+
+    internal static unsafe void vh(ay* _This)
+    {
+        vi(_This);
+    }
+
+    /// <summary>
+    /// Same pattern for ints at 4 bytes each; the same-buffer path goes through vu and the other
+    /// through vv.
+    /// </summary>
+    internal static unsafe void vk(int* pDest, int nBufLen, int* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            vu(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
+            return;
+        }
+        vv(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
+    }
+
+    internal static unsafe void vl(WritableAcDbObject* _This)
+    {
+        vm(_This);
+    }
+
+    internal static unsafe void vq(AcString* _This)
+    {
+        vp(_This);
+    }
+
+    internal static unsafe int vu(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        if (_SourceSize == 0L)
+        {
+            return 0;
+        }
+        if (_Destination == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_Source == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_DestinationSize < _SourceSize)
+        {
+            *_errno() = 34;
+            _invalid_parameter_noinfo();
+            return 34;
+        }
+        memmove(_Destination, _Source, _SourceSize);
+        return 0;
+    }
+
+    /// <summary>
+    /// Object ids are copied as 8-byte values through the same vu/vv split.
+    /// </summary>
+    internal static unsafe void vw(AcDbObjectId* pDest, int nBufLen, AcDbObjectId* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            vu(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            return;
+        }
+        vv(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+    }
+
+    internal static unsafe void delete(void* _Ptr, void* _Place, d.__clr_placement_new_t _Tag)
+    {
+    }
+
+    internal static int _AfxInitManaged()
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// Registers wd to run when the module shuts down.
+    /// </summary>
+    internal static unsafe void wb()
+    {
+        _atexit_m((delegate*<void>)&wd);
+    }
+
+    internal static unsafe void wn(std.bi* _Al)
+    {
+    }
+
+    internal static unsafe void wq(std.bk* _Al)
+    {
+    }
+
+    internal static unsafe void wt(std.bj._Bxty* _This)
+    {
+    }
+
+    internal static unsafe void wv(std.bh._Bxty* _This)
+    {
+    }
+
+    internal static unsafe char* xc(std.bm* _Al, ulong* _Capacity)
+    {
+        *(long*)_Capacity = *(long*)_Capacity + 1;
+        ulong num = (ulong)(*(long*)_Capacity);
+        // The count is checked before it is doubled into bytes, so any value above 2^63 - 1 goes
+        // to un() rather than wrapping round in the multiplication.
+        if (num > 9223372036854775807uL)
+        {
+            un();
+        }
+        // Capacity was bumped by one for the terminator, and the element is a 2-byte char, so the
+        // byte count is (capacity + 1) * 2; for a capacity of 15 that asks for 32 bytes.
+        void* result = up(num * 2);
+        *(long*)_Capacity = *(long*)_Capacity + -1;
+        return (char*)result;
+    }
+
+    internal static unsafe void xd(char** _Obj, char** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    internal static unsafe sbyte* xe(std.bl* _Al, ulong* _Capacity)
+    {
+        *(long*)_Capacity = *(long*)_Capacity + 1;
+        // Single-byte elements need no scaling: capacity + 1 bytes, for example 16 bytes for a
+        // capacity of 15, with the extra byte for the terminator.
+        void* result = up((ulong)(*(long*)_Capacity));
+        *(long*)_Capacity = *(long*)_Capacity + -1;
+        return (sbyte*)result;
+    }
+
+    internal static unsafe void xf(sbyte** _Obj, sbyte** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    /// <summary>
+    /// Has no same-buffer choice: every positive count goes through vy.
+    /// </summary>
+    internal static unsafe void xg(AcDbObjectId* pDest, int nBufLen, AcDbObjectId* pSource, int nCount)
+    {
+        if (nCount > 0)
+        {
+            vy(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        }
+    }
+
+    internal static unsafe ulong xh(std.w* _Al)
+    {
+        return 9223372036854775806uL;
+    }
+
+    internal static unsafe ulong xi(std.x* _This)
+    {
+        return 9223372036854775807uL;
+    }
+
+    internal static unsafe void xj(std.ce* _This)
+    {
+        zj((std.cl*)_This);
+    }
+
+    /// <summary>
+    /// The deleting-destructor pattern: the entity destructor always runs, and the 16-byte block is
+    /// freed only when bit 0 of _Flags is set. The object pointer is returned either way.
+    /// </summary>
+    internal static unsafe void* xl(AcGeCompositeCurve2d* _This, uint _Flags)
+    {
+        bhp((AcGeEntity2d*)_This);
+        if ((1 & _Flags) != 0)
+        {
+            delete((void*)_This, 16uL);
+        }
+        return _This;
+    }
+
+    internal static unsafe void* xm(AcGePolyline2d* _This, uint _Flags)
+    {
+        bhp((AcGeEntity2d*)_This);
+        if ((1 & _Flags) != 0)
+        {
+            delete((void*)_This, 16uL);
+        }
+        return _This;
+    }
+
+    internal static unsafe void* xn(AcGeRay2d* _This, uint _Flags)
+    {
+        bhp((AcGeEntity2d*)_This);
+        if ((1 & _Flags) != 0)
+        {
+            delete((void*)_This, 16uL);
+        }
+        return _This;
+    }
+
+    internal static unsafe void xo(AcGeRay2d* _This)
+    {
+        bhp((AcGeEntity2d*)_This);
+    }
+
+    internal static unsafe void* xp(AcGeEllipArc2d* _This, uint _Flags)
+    {
+        bhp((AcGeEntity2d*)_This);
+        if ((1 & _Flags) != 0)
+        {
+            delete((void*)_This, 16uL);
+        }
+        return _This;
+    }
+
+    internal static unsafe void* xq(AcGeCircArc2d* _This, uint _Flags)
+    {
+        bhp((AcGeEntity2d*)_This);
+        if ((1 & _Flags) != 0)
+        {
+            delete((void*)_This, 16uL);
+        }
+        return _This;
+    }
+
+    internal static unsafe void ya(std.cf* _This)
+    {
+        zi(_This);
+    }
+
+    internal static unsafe void yc(std.cl* _This)
+    {
+        zj(_This);
+    }
+
+    internal static unsafe void ye(std.bx* _This)
+    {
+        zn(_This);
+    }
+
+    internal static unsafe void yg(std.cc* _This)
+    {
+        zo(_This);
+    }
+
+    internal static unsafe void yi(std.cd* _This)
+    {
+        zq(_This);
+    }
+
+    internal static unsafe void yl(std.bz* _This)
+    {
+        zr(_This);
+    }
+
+    internal static unsafe void yn(std.ca* _This)
+    {
+        zs(_This);
+    }
+
+    internal static unsafe void yq(std.cj* _This)
+    {
+        zt(_This);
+    }
+
+    internal static unsafe void yt(std.ch* _This)
+    {
+        zu(_This);
+    }
+
+    internal static unsafe std.cm* zp(std.cm* _This, ab* _Parg, std._Container_base0* _Pvector)
+    {
+        *(long*)_This = (nint)_Parg;
+        return _This;
+    }
+
+    /// <summary>
+    /// A stored pointer of zero means nothing is owned, so the release call is skipped.
+    /// </summary>
+    internal static unsafe void aai(std.cy* _This)
+    {
+        ulong num = (ulong)(*(long*)_This);
+        if (num != 0L)
+        {
+            zs(num);
+        }
+    }
+
+    /// <summary>
+    /// Pointer, double, 2D-point and vector variants below follow the same layout; only the element
+    /// size (8, 16 or 24 bytes) and the copy pair differ.
+    /// </summary>
+    internal static unsafe void aaj(AecGeSegment2d** pDest, int nBufLen, AecGeSegment2d** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            acj(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            return;
+        }
+        ack(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+    }
+
+    internal static unsafe void aak(double* pDest, int nBufLen, double* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            acj(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            return;
+        }
+        ack(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+    }
+
+    internal static unsafe void aal(void** pDest, int nBufLen, void** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            acj(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            return;
+        }
+        ack(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+    }
+
+    internal static unsafe void aap(AModeler.Face** _Obj, AModeler.Face** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    /// <summary>
+    /// Frees the 16-byte object only when _Dealloc is true; otherwise nothing is done.
+    /// </summary>
+    internal static unsafe void aaw(std.da* _This, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            ulong size = 16uL;
+            delete((void*)_This, size);
+        }
+    }
+
+    internal static unsafe ulong abg(std.cf* _This)
+    {
+        return 576460752303423487uL;
+    }
+
+    internal static unsafe ulong abl(std.ca* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe ulong abp(std.cj* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe ulong abt(std.ch* _This)
+    {
+        return 768614336404564650uL;
+    }
+
+    internal static unsafe void acb(std.dd* _This)
+    {
+        ulong num = (ulong)(*(long*)_This);
+        if (num != 0L)
+        {
+            zu(num);
+        }
+    }
+
+    internal static unsafe void* aci(AcGeCurve2d* _This, uint _Flags)
+    {
+        bhp((AcGeEntity2d*)_This);
+        if ((1 & _Flags) != 0)
+        {
+            delete((void*)_This, 16uL);
+        }
+        return _This;
+    }
+
+    internal static unsafe void delete(void* _Ptr, void* _Place, e.__clr_placement_new_t _Tag)
+    {
+    }
+
+    internal static unsafe int acj(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        if (_SourceSize == 0L)
+        {
+            return 0;
+        }
+        if (_Destination == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_Source == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_DestinationSize < _SourceSize)
+        {
+            *_errno() = 34;
+            _invalid_parameter_noinfo();
+            return 34;
+        }
+        memmove(_Destination, _Source, _SourceSize);
+        return 0;
+    }
+
+    internal static unsafe void acl(AcGePoint2d* pDest, int nBufLen, AcGePoint2d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            acj(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
+            return;
+        }
+        ack(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
+    }
+
+    /// <summary>
+    /// A negative value from bhx on the ring is what counts as true here; zero gives false.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool acq(AecGeRing* ring)
+    {
+        if (bhx(ring) < 0.0)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Passes false as the second argument to bkz.
+    /// </summary>
+    internal static unsafe void acv(AcDbDatabase* pDb)
+    {
+        bkz(pDb, false);
+    }
+
+    internal static unsafe ulong adh(std.bx* _This)
+    {
+        return 164703072086692425uL;
+    }
+
+    internal static unsafe void adl(ba* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            adm((bd*)_This);
+        }
+    }
+
+    internal static unsafe void ado(std.dm* _This)
+    {
+        adr((std.dn*)_This);
+    }
+
+    internal static unsafe void adr(std.dn* _This)
+    {
+        adt((std.dp*)_This, (std.dq*)_This);
+    }
+
+    internal static unsafe void aea(std.dn* _This)
+    {
+        *(long*)_This = (nint)aed((std.dq*)_This);
+    }
+
+    internal static unsafe void aeb(AecGeRing** pDest, int nBufLen, AecGeRing** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            aet(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            return;
+        }
+        aeu(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+    }
+
+    /// <summary>
+    /// Frees a 48-byte node through ut, whose size has to match the allocation.
+    /// </summary>
+    internal static unsafe void aec(std.dq* _Al, std.dr* _Ptr)
+    {
+        ut(_Ptr, 48uL);
+    }
+
+    internal static unsafe void aeg(std.dr** _Obj, std.dr** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    internal static unsafe void aei(AecRmCStringArray* _This)
+    {
+        aeh((std.bb*)_This);
+    }
+
+    internal static unsafe void delete(void* _Ptr, void* _Place, c.__clr_placement_new_t _Tag)
+    {
+    }
+
+    /// <summary>
+    /// When bBound is false, bow makes copies of both curves, aer works on those copies, and each
+    /// copy is destroyed and freed after use; a null copy is skipped. When bBound is true, the
+    /// caller's curves go to aer directly and are never freed here.
+    /// </summary>
+    internal static unsafe void aes(AcGeCurve2d* curve1, AcGeCurve2d* curve2, int* count, AcGePoint2d* p1, AcGePoint2d* p2, [MarshalAs(UnmanagedType.U1)] bool bBound)
+    {
+        if (!bBound)
+        {
+            AcGeCurve2d* ptr = bow(curve1);
+            AcGeCurve2d* ptr2 = bow(curve2);
+            aer(ptr, ptr2, count, p1, p2);
+            if (ptr != null)
+            {
+                bhp((AcGeEntity2d*)ptr);
+                delete(ptr, 16uL);
+            }
+            if (ptr2 != null)
+            {
+                bhp((AcGeEntity2d*)ptr2);
+                delete(ptr2, 16uL);
+            }
+        }
+        else
+        {
+            aer(curve1, curve2, count, p1, p2);
+        }
+    }
+
+    internal static unsafe int aet(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        if (_SourceSize == 0L)
+        {
+            return 0;
+        }
+        if (_Destination == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_Source == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_DestinationSize < _SourceSize)
+        {
+            *_errno() = 34;
+            _invalid_parameter_noinfo();
+            return 34;
+        }
+        memmove(_Destination, _Source, _SourceSize);
+        return 0;
+    }
+
+    /// <summary>
+    /// The ANSI code page is used and the length is -1, so the result counts the terminating null.
+    /// A null input or a result of UInt32.MaxValue gives 0, which means callers cannot tell failure
+    /// apart from an empty result.
+    /// </summary>
+    internal static unsafe uint calcRequiredSize(sbyte* srcText)
+    {
+        if (srcText == null)
+        {
+            return 0u;
+        }
+        ulong num = (ulong)MultiByteToWideChar(GetACP(), 0u, srcText, -1, null, 0);
+        if (num == System.UInt32.MaxValue)
+        {
+            return 0u;
+        }
+        return (uint)num;
+    }
+
+    /// <summary>
+    /// The self-assignment check must come before wz, because that step releases _This and would
+    /// destroy _Right's contents when both are the same object.
+    /// </summary>
+    internal static unsafe std.x* aex(std.x* _This, std.x* _Right)
+    {
+        if (_This == _Right)
+        {
+            return _This;
+        }
+        wz(_This);
+        xa(_This, _Right);
+        return _This;
+    }
+
+    internal static unsafe void afd(std.ds* _This)
+    {
+        afh(_This);
+    }
+
+    internal static unsafe void afe(std.dt* _This)
+    {
+        afi(_This);
+    }
+
+    internal static unsafe void afk(AcCmColor** _Obj, AcCmColor** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    internal static unsafe ulong afq(std.dt* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe void afw(dx* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akb((eu*)_This);
+        }
+    }
+
+    internal static unsafe void afx(dy* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akc((ev*)_This);
+        }
+    }
+
+    internal static unsafe void aga(dz* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akd((ew*)_This);
+        }
+    }
+
+    internal static unsafe void agc(ea* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            ake((ex*)_This);
+        }
+    }
+
+    internal static unsafe void age(eb* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akf((ey*)_This);
+        }
+    }
+
+    internal static unsafe void agk(eh* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akg((ez*)_This);
+        }
+    }
+
+    internal static unsafe void agm(ei* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akh((fa*)_This);
+        }
+    }
+
+    internal static unsafe void ago(ej* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            aki((fb*)_This);
+        }
+    }
+
+    internal static unsafe void agp(ek* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akj((fc*)_This);
+        }
+    }
+
+    internal static unsafe void agr(el* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akk((fd*)_This);
+        }
+    }
+
+    internal static unsafe void agt(em* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akl((fe*)_This);
+        }
+    }
+
+    internal static unsafe void agw(en* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akm((ff*)_This);
+        }
+    }
+
+    internal static unsafe void agz(ep* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            akn((fg*)_This);
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool aha(AcDbObjectId objectId)
+    {
+        AcRxClass* acRXClass = bye();
+        return agh(objectId, acRXClass);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ahb(AcDbObjectId objectId)
+    {
+        AcRxClass* acRXClass = byc();
+        return agh(objectId, acRXClass);
+    }
+
+    internal static unsafe void ahe(eq* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            ako((fh*)_This);
+        }
+    }
+
+    internal static unsafe void ahm(OverrideImp.CCompareColorListHelper* _This)
+    {
+        alb((std.fj*)_This);
+    }
+
+    internal static unsafe void aja(std.er* _This)
+    {
+        aku(_This);
+    }
+
+    internal static unsafe void ajd(std.ee* _This)
+    {
+        akz(_This);
+    }
+
+    internal static unsafe void ajf(std.fj* _This)
+    {
+        alb(_This);
+    }
+
+    internal static unsafe void ajj(std.be* _This)
+    {
+        ald(_This);
+    }
+
+    internal static unsafe void ajm(std.bf* _This)
+    {
+        ale(_This);
+    }
+
+    internal static unsafe void ajp(fk* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            alo((fq*)_This);
+        }
+    }
+
+    internal static unsafe void ajq(fl* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            alp((fr*)_This);
+        }
+    }
+
+    internal static unsafe void ajr(fm* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            alq((fs*)_This);
+        }
+    }
+
+    internal static unsafe void ajs(fn* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            alr((ft*)_This);
+        }
+    }
+
+    internal static unsafe std.fi* akt(std.fi* _This, AecDispCompEnt** _Parg, std._Container_base0* _Pvector)
+    {
+        *(long*)_This = (nint)_Parg;
+        return _This;
+    }
+
+    internal static unsafe void akv(fu* _This)
+    {
+        als(_This);
+    }
+
+    internal static unsafe void akw(fv* _This)
+    {
+        alu(_This);
+    }
+
+    internal static unsafe void akx(fw* _This)
+    {
+        alw(_This);
+    }
+
+    internal static unsafe void aky(fx* _This)
+    {
+        aly(_This);
+    }
+
+    internal static unsafe void ama(AcGeVector3d* pDest, int nBufLen, AcGeVector3d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    {
+        if (nCount <= 0)
+        {
+            return;
+        }
+        if (bSameBuffer)
+        {
+            aom(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+            return;
+        }
+        aon(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+    }
+
+    internal static unsafe void amb(AecDispCompEnt** _Obj, AecDispCompEnt** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    internal static unsafe void amd(std.w* _Al, std.w* _Right)
+    {
+        wo(_Al, _Right);
+    }
+
+    internal static unsafe void ami(AcRxClass** _Obj, AcRxClass** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    internal static unsafe ulong amq(std.er* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe ulong amw(std.ee* _This)
+    {
+        return 576460752303423487uL;
+    }
+
+    internal static unsafe ulong ana(std.ds* _This)
+    {
+        return 230584300921369395uL;
+    }
+
+    internal static unsafe ulong ang(std.fj* _This)
+    {
+        return 153722867280912930uL;
+    }
+
+    internal static unsafe ulong anl(std.be* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe ulong aoc(std.bf* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe int aom(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        if (_SourceSize == 0L)
+        {
+            return 0;
+        }
+        if (_Destination == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_Source == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_DestinationSize < _SourceSize)
+        {
+            *_errno() = 34;
+            _invalid_parameter_noinfo();
+            return 34;
+        }
+        memmove(_Destination, _Source, _SourceSize);
+        return 0;
+    }
+
+    internal static unsafe void aox(AcGeLineSeg2d* _This)
+    {
+        bhp((AcGeEntity2d*)_This);
+    }
+
+    internal static unsafe void apb(AcGeLineSeg3d* _This)
+    {
+        beb((AcGeEntity3d*)_This);
+    }
+
+    internal static unsafe void apu(std.gk* _This)
+    {
+        aqq(_This);
+    }
+
+    internal static unsafe void apv(std.gh* _This)
+    {
+        aqr(_This);
+    }
+
+    internal static unsafe void apx(std.gg* _This)
+    {
+        aqs(_This);
+    }
+
+    internal static unsafe void aqb(std.gm* _This)
+    {
+        aqt(_This);
+    }
+
+    internal static unsafe void aqc(std.gj* _This)
+    {
+        aqu(_This);
+    }
+
+    internal static unsafe void aqf(std.gn* _This)
+    {
+        aqv(_This);
+    }
+
+    internal static unsafe void aqh(std.gi* _This)
+    {
+        aqw(_This);
+    }
+
+    internal static unsafe void arj(AcGeLineSeg2d* _Obj, AcGeLineSeg2d* _Right)
+    {
+        cxs(_Obj, _Right);
+    }
+
+    internal static unsafe void arw(std.gx* _This)
+    {
+    }
+
+    internal static unsafe ulong asc(std.gk* _This)
+    {
+        return 1152921504606846975uL;
+    }
+
+    internal static unsafe ulong asg(std.gh* _This)
+    {
+        return 329406144173384850uL;
+    }
+
+    internal static unsafe ulong asm(std.gm* _This)
+    {
+        return 1152921504606846975uL;
+    }
+
+    internal static unsafe ulong ass(std.gj* _This)
+    {
+        return 1152921504606846975uL;
+    }
+
+    internal static unsafe ulong asw(std.gn* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe ulong ata(std.gi* _This)
+    {
+        return 768614336404564650uL;
+    }
+
+    internal static unsafe void atl(AcGePointOnCurve2d* _This)
+    {
+        bhp((AcGeEntity2d*)_This);
+    }
+
+    internal static unsafe void ato(std.hi* _This)
+    {
+        atu((std.hq*)_This);
+    }
+
+    internal static unsafe void atp(std.hj* _This)
+    {
+        att((std.hw*)_This);
+    }
+
+    internal static unsafe void atq(std.hl* _This)
+    {
+        ats((std.hu*)_This);
+    }
+
+    internal static unsafe void ats(std.hu* _This)
+    {
+        atz((std.ic*)_This, (std.ij*)_This);
+    }
+
+    internal static unsafe void att(std.hw* _This)
+    {
+        aua((std.ih*)_This, (std.ik*)_This);
+    }
+
+    internal static unsafe void atu(std.hq* _This)
+    {
+        aub((std.ia*)_This, (std.il*)_This);
+    }
+
+    internal static unsafe void atv(std.hp* _This)
+    {
+        auh(_This);
+    }
+
+    internal static unsafe void atw(std.hn* _This)
+    {
+        aui(_This);
+    }
+
+    internal static unsafe std.hs* aue(std.hs* _This, SpaceBoundaryConnectionGeometry** _Parg, std._Container_base0* _Pvector)
+    {
+        *(long*)_This = (nint)_Parg;
+        return _This;
+    }
+
+    internal static unsafe std.io* auf(std.io* _This, std.ib* _Pnode, std.ic* _Plist)
+    {
+        *(long*)_This = (nint)_Pnode;
+        return _This;
+    }
+
+    internal static unsafe void auu(std.ix* _This)
+    {
+        ulong num = (ulong)(*(long*)_This);
+        if (num != 0L)
+        {
+            aui(num);
+        }
+    }
+
+    internal static unsafe void auy(std.hq* _This)
+    {
+        *(long*)_This = (nint)avh((std.il*)_This);
+    }
+
+    internal static unsafe void ava(std.hz** _Obj, std.hz** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    /// <summary>
+    /// Frees a 32-byte node; it must match the size the node was allocated with.
+    /// </summary>
+    internal static unsafe void avd(std.il* _Al, std.hz* _Ptr)
+    {
+        ut(_Ptr, 32uL);
+    }
+
+    internal static unsafe ulong avl(std.hq* _This)
+    {
+        return 576460752303423487uL;
+    }
+
+    internal static unsafe ulong avo(std.hn* _This)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe void avp(std.ib** _Obj, std.ib** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    internal static unsafe void avq(std.hz** _Obj, std.hz** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    internal static unsafe std.ib* avu(std.hu* _This, std.ht* _Newnode)
+    {
+        long num = (nint)(*(long*)_This);
+        return avw((std.ij*)_This, num, _Newnode);
+    }
+
+    internal static unsafe void avx(std.ib** _Obj, std.ib** _Ptr)
+    {
+        *(long*)_Obj = (nint)(*(long*)_Ptr);
+    }
+
+    internal static unsafe void awc(AecDbObjectId* _This)
+    {
+        ccd((AecDbRef*)_This);
+    }
+
+    internal static unsafe void awj(jb* _This)
+    {
+        awk(_This);
+    }
+
+    internal static unsafe void awu(je* _This)
+    {
+        if (*(long*)_This != 0L)
+        {
+            ayh((jj*)_This);
+        }
+    }
+
+    internal static unsafe Acad.ErrorStatus aww(AcGeMatrix3d* ecs, AModeler.Face* face, AcGeMatrix3d* matToEcs)
+    {
+        return cds(ecs, face, matToEcs);
+    }
+
+    internal static unsafe Acad.ErrorStatus awx(AcGeCurve2d* curve, double fDeviation, AModeler.Point3d** simplePolyinePoints, int* nPoints)
+    {
+        // The trailing null argument is passed through to cdr unchanged.
+        return cdr(curve, fDeviation, simplePolyinePoints, nPoints, null);
+    }
+
+    internal static unsafe void axd(gbXML.SBModel* _This)
+    {
+        cdc((gbXML.Model*)_This);
+    }
+
+    internal static unsafe void axr(std.jf* _This)
+    {
+        ayl(_This);
+    }
+
+    internal static unsafe void axs(std.hx* _This)
+    {
+        ayn(_This);
+    }
+
+    /// <summary>
+    /// Same self-assignment guard: azj clears _This first, and auq copies from _Right afterwards.
+    /// </summary>
+    internal static unsafe std.hu* ayi(std.hu* _This, std.hu* _Right)
+    {
+        if (_This == _Right)
+        {
+            return _This;
+        }
+        azj(_This);
+        auq(_This, _Right);
+        return _This;
+    }
+
+    /// <summary>
+    /// Like ayi, but azk takes the contents from _Right instead of copying them.
+    /// </summary>
+    internal static unsafe std.hu* cxr(std.hu* _This, std.hu* _Right)
+    {
+        if (_This == _Right)
+        {
+            return _This;
+        }
+        azj(_This);
+        azk(_This, _Right);
+        return _This;
+    }
+}
