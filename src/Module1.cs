@@ -1425,4 +1425,55 @@ internal partial class Module1
         azk(_This, _Right);
         return _This;
     }
+
+    /// <summary>
+    /// The module start: initializes the managed side and registers the shutdown step.
+    /// </summary>
+    static Module1()
+    {
+        _AfxInitManaged();
+        wb();
+    }
+
+    internal static unsafe void wd()
+    {
+    }
+
+    /// <summary>
+    /// Bounds-checked memcpy: the checks, errno values and codes of ur, but a null source or a too-small
+    /// destination first clears the destination's _DestinationSize bytes.
+    /// </summary>
+    internal static unsafe int uq(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        if (_SourceSize != 0L && _Destination != null && (_Source == null || _DestinationSize < _SourceSize))
+        {
+            NativeMemory.Clear(_Destination, (nuint)_DestinationSize);
+        }
+        return ur(_Destination, _DestinationSize, _Source, _SourceSize);
+    }
+
+    internal static unsafe int vv(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
+    }
+
+    internal static unsafe int vy(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
+    }
+
+    internal static unsafe int ack(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
+    }
+
+    internal static unsafe int aeu(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
+    }
+
+    internal static unsafe int aon(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
+    }
 }

@@ -1,0 +1,360 @@
+// Stand-in for the C/C++ runtime, Win32 and the C++ standard library members that src/Module1.cs calls:
+// native memory, errno, memmove, exit registration, the ANSI code page and the std containers' release, copy,
+// move and list-node members. Blocks come from @new or up and go back through delete or ut.
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
+
+internal partial class Module1
+{
+    [ThreadStatic]
+    private static unsafe int* errnoSlot;
+
+    internal static unsafe void memmove(void* _Destination, void* _Source, ulong _Size)
+    {
+        Buffer.MemoryCopy(_Source, _Destination, _Size, _Size);
+    }
+
+    internal static unsafe int* _errno()
+    {
+        if (errnoSlot == null)
+        {
+            errnoSlot = (int*)NativeMemory.AllocZeroed(sizeof(int));
+        }
+        return errnoSlot;
+    }
+
+    internal static void _invalid_parameter_noinfo()
+    {
+    }
+
+    internal static unsafe void* @new(ulong _Size)
+    {
+        return NativeMemory.Alloc((nuint)_Size);
+    }
+
+    internal static unsafe void delete(void* _Ptr, ulong _Size)
+    {
+        NativeMemory.Free(_Ptr);
+    }
+
+    internal static unsafe void* uo(ulong _Bytes)
+    {
+        return NativeMemory.AlignedAlloc((nuint)_Bytes, 32);
+    }
+
+    internal static unsafe void ut(void* _Ptr, ulong _Bytes)
+    {
+        if (_Bytes >= 4096)
+        {
+            NativeMemory.AlignedFree(_Ptr);
+            return;
+        }
+        delete(_Ptr, _Bytes);
+    }
+
+    internal static void un()
+    {
+        throw new OutOfMemoryException();
+    }
+
+    internal static unsafe int _atexit_m(delegate*<void> _Func)
+    {
+        nint func = (nint)_Func;
+        AppDomain.CurrentDomain.ProcessExit += (sender, args) => ((delegate*<void>)func)();
+        return 0;
+    }
+
+    internal static uint GetACP()
+    {
+        return (uint)Encoding.Default.CodePage;
+    }
+
+    internal static unsafe int MultiByteToWideChar(uint codePage, uint flags, sbyte* src, int srcLen, char* dst, int dstLen)
+    {
+        int length = srcLen == -1 ? MemoryMarshal.CreateReadOnlySpanFromNullTerminated((byte*)src).Length + 1 : srcLen;
+        return Encoding.GetEncoding((int)codePage).GetCharCount((byte*)src, length);
+    }
+
+    /// <summary>
+    /// The std release: frees the block at the object's first field and sets the field to 0. The other
+    /// release members pass their object on to this one.
+    /// </summary>
+    internal static unsafe void tv(std.ac* _This)
+    {
+        if (_This->_Ptr != 0)
+        {
+            delete((void*)_This->_Ptr, 0uL);
+            _This->_Ptr = 0;
+        }
+    }
+
+    internal static unsafe void zi(std.cf* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zj(std.cl* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zn(std.bx* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zo(std.cc* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zq(std.cd* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zr(std.bz* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zs(std.ca* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zt(std.cj* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zu(std.ch* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aeh(std.bb* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void afh(std.ds* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void afi(std.dt* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aku(std.er* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void akz(std.ee* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void alb(std.fj* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void ald(std.be* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void ale(std.bf* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void als(fu* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void alu(fv* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void alw(fw* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aly(fx* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aqq(std.gk* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aqr(std.gh* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aqs(std.gg* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aqt(std.gm* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aqu(std.gj* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aqv(std.gn* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aqw(std.gi* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void auh(std.hp* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aui(std.hn* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void ayl(std.jf* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void ayn(std.hx* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void awk(jb* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void vi(ay* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void wz(std.x* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void azj(std.hu* _This)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void adt(std.dp* _This, std.dq* _Al)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void atz(std.ic* _This, std.ij* _Al)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aua(std.ih* _This, std.ik* _Al)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void aub(std.ia* _This, std.il* _Al)
+    {
+        tv((std.ac*)_This);
+    }
+
+    internal static unsafe void zs(ulong _Ptr)
+    {
+        delete((void*)_Ptr, 0uL);
+    }
+
+    internal static unsafe void zu(ulong _Ptr)
+    {
+        zs(_Ptr);
+    }
+
+    internal static unsafe void aui(ulong _Ptr)
+    {
+        zs(_Ptr);
+    }
+
+    internal static unsafe void xa(std.x* _This, std.x* _Right)
+    {
+        void* block = @new(_Right->_Size);
+        memmove(block, (void*)_Right->_Ptr, _Right->_Size);
+        _This->_Ptr = (nint)block;
+        _This->_Size = _Right->_Size;
+    }
+
+    internal static unsafe void auq(std.hu* _This, std.hu* _Right)
+    {
+        xa((std.x*)_This, (std.x*)_Right);
+    }
+
+    internal static unsafe void azk(std.hu* _This, std.hu* _Right)
+    {
+        *_This = *_Right;
+        _Right->_Ptr = 0;
+        _Right->_Size = 0;
+    }
+
+    internal static unsafe void wo(std.w* _Al, std.w* _Right)
+    {
+    }
+
+    internal static unsafe std.dr* aed(std.dq* _Al)
+    {
+        nint* head = (nint*)@new(48uL);
+        head[0] = (nint)head;
+        head[1] = (nint)head;
+        return (std.dr*)head;
+    }
+
+    internal static unsafe std.hz* avh(std.il* _Al)
+    {
+        nint* head = (nint*)@new(32uL);
+        head[0] = (nint)head;
+        head[1] = (nint)head;
+        return (std.hz*)head;
+    }
+
+    /// <summary>
+    /// Links the node that _Newnode holds after _Head; a node's first pointer is its next, its second its previous.
+    /// </summary>
+    internal static unsafe std.ib* avw(std.ij* _This, long _Head, std.ht* _Newnode)
+    {
+        nint* node = (nint*)_Newnode->_Ptr;
+        nint* head = (nint*)_Head;
+        node[0] = head[0];
+        node[1] = (nint)head;
+        ((nint*)head[0])[1] = (nint)node;
+        head[0] = (nint)node;
+        return (std.ib*)node;
+    }
+}
