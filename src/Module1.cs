@@ -220,8 +220,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same pattern for ints at 4 bytes each; the same-buffer path goes through vu and the other
-    /// through vv.
+    /// Same pattern for ints at 4 bytes each; the same-buffer path goes through ur and the other
+    /// through uq.
     /// </summary>
     internal static unsafe void vk(int* pDest, int nBufLen, int* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
@@ -231,10 +231,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            vu(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
+            ur(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
             return;
         }
-        vv(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
+        uq(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
     }
 
     internal static unsafe void vl(WritableAcDbObject* _This)
@@ -247,36 +247,8 @@ internal partial class Module1
         vp(_This);
     }
 
-    internal static unsafe int vu(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        if (_SourceSize == 0L)
-        {
-            return 0;
-        }
-        if (_Destination == null)
-        {
-            *_errno() = 22;
-            _invalid_parameter_noinfo();
-            return 22;
-        }
-        if (_Source == null)
-        {
-            *_errno() = 22;
-            _invalid_parameter_noinfo();
-            return 22;
-        }
-        if (_DestinationSize < _SourceSize)
-        {
-            *_errno() = 34;
-            _invalid_parameter_noinfo();
-            return 34;
-        }
-        memmove(_Destination, _Source, _SourceSize);
-        return 0;
-    }
-
     /// <summary>
-    /// Object ids are copied as 8-byte values through the same vu/vv split.
+    /// Object ids are copied as 8-byte values through the same ur/uq split.
     /// </summary>
     internal static unsafe void vw(AcDbObjectId* pDest, int nBufLen, AcDbObjectId* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
@@ -286,10 +258,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            vu(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        vv(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
     internal static unsafe void delete(void* _Ptr, void* _Place, d.__clr_placement_new_t _Tag)
@@ -363,13 +335,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Has no same-buffer choice: every positive count goes through vy.
+    /// Has no same-buffer choice: every positive count goes through uq.
     /// </summary>
     internal static unsafe void xg(AcDbObjectId* pDest, int nBufLen, AcDbObjectId* pSource, int nCount)
     {
         if (nCount > 0)
         {
-            vy(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
         }
     }
 
@@ -522,10 +494,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            acj(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        ack(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
     internal static unsafe void aak(double* pDest, int nBufLen, double* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
@@ -536,10 +508,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            acj(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        ack(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
     internal static unsafe void aal(void** pDest, int nBufLen, void** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
@@ -550,10 +522,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            acj(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        ack(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
     internal static unsafe void aap(AModeler.Face** _Obj, AModeler.Face** _Ptr)
@@ -616,34 +588,6 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe int acj(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        if (_SourceSize == 0L)
-        {
-            return 0;
-        }
-        if (_Destination == null)
-        {
-            *_errno() = 22;
-            _invalid_parameter_noinfo();
-            return 22;
-        }
-        if (_Source == null)
-        {
-            *_errno() = 22;
-            _invalid_parameter_noinfo();
-            return 22;
-        }
-        if (_DestinationSize < _SourceSize)
-        {
-            *_errno() = 34;
-            _invalid_parameter_noinfo();
-            return 34;
-        }
-        memmove(_Destination, _Source, _SourceSize);
-        return 0;
-    }
-
     internal static unsafe void acl(AcGePoint2d* pDest, int nBufLen, AcGePoint2d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
@@ -652,10 +596,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            acj(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
+            ur(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
             return;
         }
-        ack(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
+        uq(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
     }
 
     /// <summary>
@@ -715,10 +659,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            aet(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        aeu(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
     /// <summary>
@@ -770,34 +714,6 @@ internal partial class Module1
         {
             aer(curve1, curve2, count, p1, p2);
         }
-    }
-
-    internal static unsafe int aet(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        if (_SourceSize == 0L)
-        {
-            return 0;
-        }
-        if (_Destination == null)
-        {
-            *_errno() = 22;
-            _invalid_parameter_noinfo();
-            return 22;
-        }
-        if (_Source == null)
-        {
-            *_errno() = 22;
-            _invalid_parameter_noinfo();
-            return 22;
-        }
-        if (_DestinationSize < _SourceSize)
-        {
-            *_errno() = 34;
-            _invalid_parameter_noinfo();
-            return 34;
-        }
-        memmove(_Destination, _Source, _SourceSize);
-        return 0;
     }
 
     /// <summary>
@@ -1076,10 +992,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            aom(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+            ur(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
             return;
         }
-        aon(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+        uq(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
     }
 
     internal static unsafe void amb(AecDispCompEnt** _Obj, AecDispCompEnt** _Ptr)
@@ -1125,34 +1041,6 @@ internal partial class Module1
     internal static unsafe ulong aoc(std.bf* _This)
     {
         return 2305843009213693951uL;
-    }
-
-    internal static unsafe int aom(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        if (_SourceSize == 0L)
-        {
-            return 0;
-        }
-        if (_Destination == null)
-        {
-            *_errno() = 22;
-            _invalid_parameter_noinfo();
-            return 22;
-        }
-        if (_Source == null)
-        {
-            *_errno() = 22;
-            _invalid_parameter_noinfo();
-            return 22;
-        }
-        if (_DestinationSize < _SourceSize)
-        {
-            *_errno() = 34;
-            _invalid_parameter_noinfo();
-            return 34;
-        }
-        memmove(_Destination, _Source, _SourceSize);
-        return 0;
     }
 
     internal static unsafe void aox(AcGeLineSeg2d* _This)
@@ -1450,30 +1338,5 @@ internal partial class Module1
             NativeMemory.Clear(_Destination, (nuint)_DestinationSize);
         }
         return ur(_Destination, _DestinationSize, _Source, _SourceSize);
-    }
-
-    internal static unsafe int vv(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
-    }
-
-    internal static unsafe int vy(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
-    }
-
-    internal static unsafe int ack(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
-    }
-
-    internal static unsafe int aeu(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
-    }
-
-    internal static unsafe int aon(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
-    {
-        return uq(_Destination, _DestinationSize, _Source, _SourceSize);
     }
 }
