@@ -1226,20 +1226,10 @@ internal partial class Module1
         *(long*)_Obj = (nint)(*(long*)_Ptr);
     }
 
-    internal static unsafe void avq(std.hz** _Obj, std.hz** _Ptr)
-    {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
-    }
-
     internal static unsafe std.ib* avu(std.hu* _This, std.ht* _Newnode)
     {
         long num = (nint)(*(long*)_This);
         return avw((std.ij*)_This, num, _Newnode);
-    }
-
-    internal static unsafe void avx(std.ib** _Obj, std.ib** _Ptr)
-    {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
     }
 
     internal static unsafe void awc(AecDbObjectId* _This)
