@@ -146,7 +146,7 @@ internal partial class Module1
 
     internal static unsafe void tz(void** _Obj, void** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     /// <summary>
@@ -303,7 +303,7 @@ internal partial class Module1
         ulong num = (ulong)(*(long*)_Capacity);
         // The count is checked before it is doubled into bytes, so any value above 2^63 - 1 goes
         // to un() rather than wrapping round in the multiplication.
-        if (num > 9223372036854775807uL)
+        if (num > long.MaxValue)
         {
             un();
         }
@@ -316,7 +316,7 @@ internal partial class Module1
 
     internal static unsafe void xd(char** _Obj, char** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     internal static unsafe sbyte* xe(std.bl* _Al, ulong* _Capacity)
@@ -331,7 +331,7 @@ internal partial class Module1
 
     internal static unsafe void xf(sbyte** _Obj, sbyte** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     /// <summary>
@@ -352,7 +352,7 @@ internal partial class Module1
 
     internal static unsafe ulong xi(std.x* _This)
     {
-        return 9223372036854775807uL;
+        return long.MaxValue;
     }
 
     internal static unsafe void xj(std.ce* _This)
@@ -369,7 +369,7 @@ internal partial class Module1
         bhp((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
-            delete((void*)_This, 16uL);
+            delete(_This, 16uL);
         }
         return _This;
     }
@@ -379,7 +379,7 @@ internal partial class Module1
         bhp((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
-            delete((void*)_This, 16uL);
+            delete(_This, 16uL);
         }
         return _This;
     }
@@ -389,7 +389,7 @@ internal partial class Module1
         bhp((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
-            delete((void*)_This, 16uL);
+            delete(_This, 16uL);
         }
         return _This;
     }
@@ -404,7 +404,7 @@ internal partial class Module1
         bhp((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
-            delete((void*)_This, 16uL);
+            delete(_This, 16uL);
         }
         return _This;
     }
@@ -414,7 +414,7 @@ internal partial class Module1
         bhp((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
-            delete((void*)_This, 16uL);
+            delete(_This, 16uL);
         }
         return _This;
     }
@@ -530,7 +530,7 @@ internal partial class Module1
 
     internal static unsafe void aap(AModeler.Face** _Obj, AModeler.Face** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     /// <summary>
@@ -540,8 +540,7 @@ internal partial class Module1
     {
         if (_Dealloc)
         {
-            ulong size = 16uL;
-            delete((void*)_This, size);
+            delete(_This, 16uL);
         }
     }
 
@@ -579,7 +578,7 @@ internal partial class Module1
         bhp((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
-            delete((void*)_This, 16uL);
+            delete(_This, 16uL);
         }
         return _This;
     }
@@ -675,7 +674,7 @@ internal partial class Module1
 
     internal static unsafe void aeg(std.dr** _Obj, std.dr** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     internal static unsafe void aei(AecRmCStringArray* _This)
@@ -762,7 +761,7 @@ internal partial class Module1
 
     internal static unsafe void afk(AcCmColor** _Obj, AcCmColor** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     internal static unsafe ulong afq(std.dt* _This)
@@ -877,15 +876,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool aha(AcDbObjectId objectId)
     {
-        AcRxClass* acRXClass = bye();
-        return agh(objectId, acRXClass);
+        return agh(objectId, bye());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ahb(AcDbObjectId objectId)
     {
-        AcRxClass* acRXClass = byc();
-        return agh(objectId, acRXClass);
+        return agh(objectId, byc());
     }
 
     internal static unsafe void ahe(eq* _This)
@@ -1000,7 +997,7 @@ internal partial class Module1
 
     internal static unsafe void amb(AecDispCompEnt** _Obj, AecDispCompEnt** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     internal static unsafe void amd(std.w* _Al, std.w* _Right)
@@ -1010,7 +1007,7 @@ internal partial class Module1
 
     internal static unsafe void ami(AcRxClass** _Obj, AcRxClass** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     internal static unsafe ulong amq(std.er* _This)
@@ -1200,7 +1197,7 @@ internal partial class Module1
 
     internal static unsafe void ava(std.hz** _Obj, std.hz** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     /// <summary>
@@ -1223,13 +1220,12 @@ internal partial class Module1
 
     internal static unsafe void avp(std.ib** _Obj, std.ib** _Ptr)
     {
-        *(long*)_Obj = (nint)(*(long*)_Ptr);
+        *_Obj = *_Ptr;
     }
 
     internal static unsafe std.ib* avu(std.hu* _This, std.ht* _Newnode)
     {
-        long num = (nint)(*(long*)_This);
-        return avw((std.ij*)_This, num, _Newnode);
+        return avw((std.ij*)_This, *(long*)_This, _Newnode);
     }
 
     internal static unsafe void awc(AecDbObjectId* _This)
