@@ -15,7 +15,7 @@ unsafe
     {
         try
         {
-            void* body = Module1.td(geo, 10.0);
+            void* body = Module1.CreateAecAcisBodyFromFwGeometry(geo, 10.0);
             Console.WriteLine($"{*(E_FWGEOMTYPE*)body} size {*(double*)((byte*)body + 8)}");
             Module1.delete(body, 16uL);
         }

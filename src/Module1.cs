@@ -10,7 +10,7 @@ internal partial class Module1
     /// primitives, polyhedron and box types fall through to the unsupported-geometry exception
     /// rather than returning a body.
     /// </summary>
-    internal static unsafe void* td(FwGeometry geo, double dHalfSpaceExtend)
+    internal static unsafe void* CreateAecAcisBodyFromFwGeometry(FwGeometry geo, double dHalfSpaceExtend)
     {
         // The warning count is taken first so the finally block can tell whether any conversion
         // step pushed new warnings onto the message stack.
@@ -21,7 +21,7 @@ internal partial class Module1
             {
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_BLOCK:
                     FwBlock block = (FwBlock)geo;
-                    return tm(block);
+                    return CreateBody(block);
 
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_ELLIPTIC_CONE:
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_ELLIPTIC_CONE_HQ:
@@ -35,27 +35,27 @@ internal partial class Module1
 
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_BREPSOLID:
                     FwBrepSolid solid = (FwBrepSolid)geo;
-                    return te(solid);
+                    return CreateBody(solid);
 
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_CSGSOLID:
                     FwCSGSolid csg = (FwCSGSolid)geo;
-                    return tg(csg);
+                    return CreateBody(csg);
 
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_HALFSPACE_SOLID:
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_HALFSPACE_SOLID_BOX:
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_HALFSPACE_SOLD_POLYGONALBOUNDED:
                     FwHalfSpaceSolid halfspace = (FwHalfSpaceSolid)geo;
-                    // Half-space solids are unbounded; dHalfSpaceExtend is passed on so tl can
+                    // Half-space solids are unbounded; dHalfSpaceExtend is passed on so CreateBody can
                     // give them a finite size.
-                    return tl(halfspace, dHalfSpaceExtend);
+                    return CreateBody(halfspace, dHalfSpaceExtend);
 
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_EXTRUDED_AREASOLID:
                     FwExtrudedAreaSolid extruded = (FwExtrudedAreaSolid)geo;
-                    return th(extruded);
+                    return CreateBody(extruded);
 
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_REVOLVED_AREASOLID:
                     FwRevolvedAreaSolid revolved = (FwRevolvedAreaSolid)geo;
-                    return ti(revolved);
+                    return CreateBody(revolved);
 
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_POLYHEDRON_SOLID:
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_RTO_BOX:
@@ -68,7 +68,7 @@ internal partial class Module1
 
                 case E_FWGEOMTYPE.E_FWGEOMTYPE_BREP_SHELL:
                     FwBrepShell shell = (FwBrepShell)geo;
-                    return tf(shell);
+                    return CreateBody(shell);
             }
             // Reached only for types that break out of the switch; this is message code 1002, the
             // same code the finally block logs as a warning.
@@ -105,7 +105,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void* tf(FwBrepShell brep)
+    internal static unsafe void* CreateBody(FwBrepShell brep)
     {
         return CreateAsmBodyFromFwFaceSetList(brep.FaceSets);
     }

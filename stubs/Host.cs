@@ -20,32 +20,32 @@ internal partial class Module1
         return body;
     }
 
-    internal static unsafe void* tm(FwBlock geo)
+    internal static unsafe void* CreateBody(FwBlock geo)
     {
         return NewBody(geo.GeometryType, 0.0);
     }
 
-    internal static unsafe void* te(FwBrepSolid geo)
+    internal static unsafe void* CreateBody(FwBrepSolid geo)
     {
         return NewBody(geo.GeometryType, 0.0);
     }
 
-    internal static unsafe void* tg(FwCSGSolid geo)
+    internal static unsafe void* CreateBody(FwCSGSolid geo)
     {
         return NewBody(geo.GeometryType, 0.0);
     }
 
-    internal static unsafe void* th(FwExtrudedAreaSolid geo)
+    internal static unsafe void* CreateBody(FwExtrudedAreaSolid geo)
     {
         return NewBody(geo.GeometryType, 0.0);
     }
 
-    internal static unsafe void* ti(FwRevolvedAreaSolid geo)
+    internal static unsafe void* CreateBody(FwRevolvedAreaSolid geo)
     {
         return NewBody(geo.GeometryType, 0.0);
     }
 
-    internal static unsafe void* tl(FwHalfSpaceSolid geo, double dHalfSpaceExtend)
+    internal static unsafe void* CreateBody(FwHalfSpaceSolid geo, double dHalfSpaceExtend)
     {
         return NewBody(geo.GeometryType, dHalfSpaceExtend);
     }
