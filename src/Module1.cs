@@ -128,9 +128,9 @@ internal partial class Module1
     /// <summary>
     /// Copies nCount points into a buffer of nBufLen points, with each point taking 24 bytes (three
     /// doubles); 10 points are therefore checked as 240 bytes against nBufLen * 24. A count of zero
-    /// or less does nothing. bSameBuffer picks the overlap-tolerant ur path; otherwise uq is used.
+    /// or less does nothing. bSameBuffer picks the overlap-tolerant memmove_s path; otherwise memcpy_s is used.
     /// </summary>
-    internal static unsafe void ty(AcGePoint3d* pDest, int nBufLen, AcGePoint3d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(AcGePoint3d* pDest, int nBufLen, AcGePoint3d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -138,10 +138,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+            memmove_s(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+        memcpy_s(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
     }
 
     internal static unsafe void tz(void** _Obj, void** _Ptr)
@@ -157,7 +157,7 @@ internal partial class Module1
         return 2305843009213693951uL;
     }
 
-    internal static unsafe void* up(ulong _Bytes)
+    internal static unsafe void* Allocate(ulong _Bytes)
     {
         // A zero-byte request yields null without allocating, so callers must accept null as a
         // valid empty buffer.
@@ -165,11 +165,11 @@ internal partial class Module1
         {
             return null;
         }
-        // Requests of 4096 bytes or more go to uo and smaller ones to the plain operator new, so
+        // Requests of 4096 bytes or more go to AllocateAligned and smaller ones to the plain operator new, so
         // the matching release has to go through the same size split.
         if (_Bytes >= 4096)
         {
-            return uo(_Bytes);
+            return AllocateAligned(_Bytes);
         }
         return @new(_Bytes);
     }
@@ -179,7 +179,7 @@ internal partial class Module1
     /// or source sets errno to 22 and returns 22; a destination smaller than the source sets and
     /// returns 34. Overlapping ranges are allowed because the copy is a memmove.
     /// </summary>
-    internal static unsafe int ur(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    internal static unsafe int memmove_s(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
     {
         if (_SourceSize == 0L)
         {
@@ -220,10 +220,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same pattern for ints at 4 bytes each; the same-buffer path goes through ur and the other
-    /// through uq.
+    /// Same pattern for ints at 4 bytes each; the same-buffer path goes through memmove_s and the other
+    /// through memcpy_s.
     /// </summary>
-    internal static unsafe void vk(int* pDest, int nBufLen, int* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(int* pDest, int nBufLen, int* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -231,10 +231,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
+            memmove_s(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
+        memcpy_s(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
     }
 
     internal static unsafe void vl(WritableAcDbObject* _This)
@@ -248,9 +248,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Object ids are copied as 8-byte values through the same ur/uq split.
+    /// Object ids are copied as 8-byte values through the same memmove_s/memcpy_s split.
     /// </summary>
-    internal static unsafe void vw(AcDbObjectId* pDest, int nBufLen, AcDbObjectId* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(AcDbObjectId* pDest, int nBufLen, AcDbObjectId* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -258,10 +258,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            memmove_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        memcpy_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
     internal static unsafe void delete(void* _Ptr, void* _Place, d.__clr_placement_new_t _Tag)
@@ -297,19 +297,19 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe char* xc(std.bm* _Al, ulong* _Capacity)
+    internal static unsafe char* AllocateForCapacity(std.bm* _Al, ulong* _Capacity)
     {
         *(long*)_Capacity = *(long*)_Capacity + 1;
         ulong num = (ulong)(*(long*)_Capacity);
         // The count is checked before it is doubled into bytes, so any value above 2^63 - 1 goes
-        // to un() rather than wrapping round in the multiplication.
+        // to ThrowBadArrayNewLength() rather than wrapping round in the multiplication.
         if (num > long.MaxValue)
         {
-            un();
+            ThrowBadArrayNewLength();
         }
         // Capacity was bumped by one for the terminator, and the element is a 2-byte char, so the
         // byte count is (capacity + 1) * 2; for a capacity of 15 that asks for 32 bytes.
-        void* result = up(num * 2);
+        void* result = Allocate(num * 2);
         *(long*)_Capacity = *(long*)_Capacity + -1;
         return (char*)result;
     }
@@ -319,12 +319,12 @@ internal partial class Module1
         *_Obj = *_Ptr;
     }
 
-    internal static unsafe sbyte* xe(std.bl* _Al, ulong* _Capacity)
+    internal static unsafe sbyte* AllocateForCapacity(std.bl* _Al, ulong* _Capacity)
     {
         *(long*)_Capacity = *(long*)_Capacity + 1;
         // Single-byte elements need no scaling: capacity + 1 bytes, for example 16 bytes for a
         // capacity of 15, with the extra byte for the terminator.
-        void* result = up((ulong)(*(long*)_Capacity));
+        void* result = Allocate((ulong)(*(long*)_Capacity));
         *(long*)_Capacity = *(long*)_Capacity + -1;
         return (sbyte*)result;
     }
@@ -335,13 +335,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Has no same-buffer choice: every positive count goes through uq.
+    /// Has no same-buffer choice: every positive count goes through memcpy_s.
     /// </summary>
-    internal static unsafe void xg(AcDbObjectId* pDest, int nBufLen, AcDbObjectId* pSource, int nCount)
+    internal static unsafe void CopyElements(AcDbObjectId* pDest, int nBufLen, AcDbObjectId* pSource, int nCount)
     {
         if (nCount > 0)
         {
-            uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            memcpy_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
         }
     }
 
@@ -478,7 +478,7 @@ internal partial class Module1
         ulong num = (ulong)(*(long*)_This);
         if (num != 0L)
         {
-            zs(num);
+            FreeBlock(num);
         }
     }
 
@@ -486,7 +486,7 @@ internal partial class Module1
     /// Pointer, double, 2D-point and vector variants below follow the same layout; only the element
     /// size (8, 16 or 24 bytes) and the copy pair differ.
     /// </summary>
-    internal static unsafe void aaj(AecGeSegment2d** pDest, int nBufLen, AecGeSegment2d** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(AecGeSegment2d** pDest, int nBufLen, AecGeSegment2d** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -494,13 +494,13 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            memmove_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        memcpy_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
-    internal static unsafe void aak(double* pDest, int nBufLen, double* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(double* pDest, int nBufLen, double* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -508,13 +508,13 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            memmove_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        memcpy_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
-    internal static unsafe void aal(void** pDest, int nBufLen, void** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(void** pDest, int nBufLen, void** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -522,10 +522,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            memmove_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        memcpy_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
     internal static unsafe void aap(AModeler.Face** _Obj, AModeler.Face** _Ptr)
@@ -569,7 +569,7 @@ internal partial class Module1
         ulong num = (ulong)(*(long*)_This);
         if (num != 0L)
         {
-            zu(num);
+            FreeBlock(num);
         }
     }
 
@@ -587,7 +587,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void acl(AcGePoint2d* pDest, int nBufLen, AcGePoint2d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(AcGePoint2d* pDest, int nBufLen, AcGePoint2d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -595,10 +595,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
+            memmove_s(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
+        memcpy_s(pDest, (ulong)nBufLen * 16uL, pSource, (ulong)nCount * 16uL);
     }
 
     /// <summary>
@@ -650,7 +650,7 @@ internal partial class Module1
         *(long*)_This = (nint)aed((std.dq*)_This);
     }
 
-    internal static unsafe void aeb(AecGeRing** pDest, int nBufLen, AecGeRing** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(AecGeRing** pDest, int nBufLen, AecGeRing** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -658,18 +658,18 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+            memmove_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
+        memcpy_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
     /// <summary>
-    /// Frees a 48-byte node through ut, whose size has to match the allocation.
+    /// Frees a 48-byte node through Deallocate, whose size has to match the allocation.
     /// </summary>
     internal static unsafe void aec(std.dq* _Al, std.dr* _Ptr)
     {
-        ut(_Ptr, 48uL);
+        Deallocate(_Ptr, 48uL);
     }
 
     internal static unsafe void aeg(std.dr** _Obj, std.dr** _Ptr)
@@ -981,7 +981,7 @@ internal partial class Module1
         aly(_This);
     }
 
-    internal static unsafe void ama(AcGeVector3d* pDest, int nBufLen, AcGeVector3d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
+    internal static unsafe void CopyElements(AcGeVector3d* pDest, int nBufLen, AcGeVector3d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
     {
         if (nCount <= 0)
         {
@@ -989,10 +989,10 @@ internal partial class Module1
         }
         if (bSameBuffer)
         {
-            ur(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+            memmove_s(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
             return;
         }
-        uq(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
+        memcpy_s(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
     }
 
     internal static unsafe void amb(AecDispCompEnt** _Obj, AecDispCompEnt** _Ptr)
@@ -1186,7 +1186,7 @@ internal partial class Module1
         ulong num = (ulong)(*(long*)_This);
         if (num != 0L)
         {
-            aui(num);
+            FreeBlock(num);
         }
     }
 
@@ -1205,7 +1205,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void avd(std.il* _Al, std.hz* _Ptr)
     {
-        ut(_Ptr, 32uL);
+        Deallocate(_Ptr, 32uL);
     }
 
     internal static unsafe ulong avl(std.hq* _This)
@@ -1314,15 +1314,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Bounds-checked memcpy: the checks, errno values and codes of ur, but a null source or a too-small
+    /// Bounds-checked memcpy: the checks, errno values and codes of memmove_s, but a null source or a too-small
     /// destination first clears the destination's _DestinationSize bytes.
     /// </summary>
-    internal static unsafe int uq(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    internal static unsafe int memcpy_s(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
     {
         if (_SourceSize != 0L && _Destination != null && (_Source == null || _DestinationSize < _SourceSize))
         {
             NativeMemory.Clear(_Destination, (nuint)_DestinationSize);
         }
-        return ur(_Destination, _DestinationSize, _Source, _SourceSize);
+        return memmove_s(_Destination, _DestinationSize, _Source, _SourceSize);
     }
 }

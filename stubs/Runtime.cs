@@ -1,6 +1,6 @@
 // Stand-in for the C/C++ runtime, Win32 and the C++ standard library members that src/Module1.cs calls:
 // native memory, errno, memmove, exit registration, the ANSI code page and the std containers' release, copy,
-// move and list-node members. Blocks come from @new or up and go back through delete or ut.
+// move and list-node members. Blocks come from @new or Allocate and go back through delete or Deallocate.
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -38,12 +38,12 @@ internal partial class Module1
         NativeMemory.Free(_Ptr);
     }
 
-    internal static unsafe void* uo(ulong _Bytes)
+    internal static unsafe void* AllocateAligned(ulong _Bytes)
     {
         return NativeMemory.AlignedAlloc((nuint)_Bytes, 32);
     }
 
-    internal static unsafe void ut(void* _Ptr, ulong _Bytes)
+    internal static unsafe void Deallocate(void* _Ptr, ulong _Bytes)
     {
         if (_Bytes >= 4096)
         {
@@ -53,7 +53,7 @@ internal partial class Module1
         delete(_Ptr, _Bytes);
     }
 
-    internal static void un()
+    internal static void ThrowBadArrayNewLength()
     {
         throw new OutOfMemoryException();
     }
@@ -289,19 +289,9 @@ internal partial class Module1
         tv((std.ac*)_This);
     }
 
-    internal static unsafe void zs(ulong _Ptr)
+    internal static unsafe void FreeBlock(ulong _Ptr)
     {
         delete((void*)_Ptr, 0uL);
-    }
-
-    internal static unsafe void zu(ulong _Ptr)
-    {
-        zs(_Ptr);
-    }
-
-    internal static unsafe void aui(ulong _Ptr)
-    {
-        zs(_Ptr);
     }
 
     internal static unsafe void xa(std.x* _This, std.x* _Right)
