@@ -110,19 +110,19 @@ internal partial class Module1
         return CreateAsmBodyFromFwFaceSetList(brep.FaceSets);
     }
 
-    internal static unsafe void tj(AcGeLine3d* line)
+    internal static unsafe void Destroy(AcGeLine3d* line)
     {
-        beb((AcGeEntity3d*)line);
+        Release((AcGeEntity3d*)line);
     }
 
-    internal static unsafe void tk(AcGePlane* plane)
+    internal static unsafe void Destroy(AcGePlane* plane)
     {
-        beb((AcGeEntity3d*)plane);
+        Release((AcGeEntity3d*)plane);
     }
 
-    internal static unsafe void tp(std.ac* _This)
+    internal static unsafe void Destroy(std.ac* _This)
     {
-        tv(_This);
+        Tidy(_This);
     }
 
     /// <summary>
@@ -209,14 +209,14 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe void ux(AecRmCString* _This)
+    internal static unsafe void Destroy(AecRmCString* _This)
     {
-        bew((ATL.au*)_This);
+        Release((ATL.au*)_This);
     }
 
-    internal static unsafe void vh(ay* _This)
+    internal static unsafe void Destroy(ay* _This)
     {
-        vi(_This);
+        Tidy(_This);
     }
 
     /// <summary>
@@ -237,14 +237,14 @@ internal partial class Module1
         memcpy_s(pDest, (ulong)nBufLen * 4uL, pSource, (ulong)nCount * 4uL);
     }
 
-    internal static unsafe void vl(WritableAcDbObject* _This)
+    internal static unsafe void Destroy(WritableAcDbObject* _This)
     {
-        vm(_This);
+        Close(_This);
     }
 
-    internal static unsafe void vq(AcString* _This)
+    internal static unsafe void Destroy(AcString* _This)
     {
-        vp(_This);
+        Release(_This);
     }
 
     /// <summary>
@@ -281,19 +281,19 @@ internal partial class Module1
         _atexit_m((delegate*<void>)&wd);
     }
 
-    internal static unsafe void wn(std.bi* _Al)
+    internal static unsafe void Destroy(std.bi* _Al)
     {
     }
 
-    internal static unsafe void wq(std.bk* _Al)
+    internal static unsafe void Destroy(std.bk* _Al)
     {
     }
 
-    internal static unsafe void wt(std.bj._Bxty* _This)
+    internal static unsafe void Destroy(std.bj._Bxty* _This)
     {
     }
 
-    internal static unsafe void wv(std.bh._Bxty* _This)
+    internal static unsafe void Destroy(std.bh._Bxty* _This)
     {
     }
 
@@ -355,18 +355,18 @@ internal partial class Module1
         return long.MaxValue;
     }
 
-    internal static unsafe void xj(std.ce* _This)
+    internal static unsafe void Destroy(std.ce* _This)
     {
-        zj((std.cl*)_This);
+        Tidy((std.cl*)_This);
     }
 
     /// <summary>
     /// The deleting-destructor pattern: the entity destructor always runs, and the 16-byte block is
     /// freed only when bit 0 of _Flags is set. The object pointer is returned either way.
     /// </summary>
-    internal static unsafe void* xl(AcGeCompositeCurve2d* _This, uint _Flags)
+    internal static unsafe void* DeletingDestroy(AcGeCompositeCurve2d* _This, uint _Flags)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
             delete(_This, 16uL);
@@ -374,9 +374,9 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void* xm(AcGePolyline2d* _This, uint _Flags)
+    internal static unsafe void* DeletingDestroy(AcGePolyline2d* _This, uint _Flags)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
             delete(_This, 16uL);
@@ -384,9 +384,9 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void* xn(AcGeRay2d* _This, uint _Flags)
+    internal static unsafe void* DeletingDestroy(AcGeRay2d* _This, uint _Flags)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
             delete(_This, 16uL);
@@ -394,14 +394,14 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void xo(AcGeRay2d* _This)
+    internal static unsafe void Destroy(AcGeRay2d* _This)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
     }
 
-    internal static unsafe void* xp(AcGeEllipArc2d* _This, uint _Flags)
+    internal static unsafe void* DeletingDestroy(AcGeEllipArc2d* _This, uint _Flags)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
             delete(_This, 16uL);
@@ -409,9 +409,9 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void* xq(AcGeCircArc2d* _This, uint _Flags)
+    internal static unsafe void* DeletingDestroy(AcGeCircArc2d* _This, uint _Flags)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
             delete(_This, 16uL);
@@ -419,49 +419,49 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void ya(std.cf* _This)
+    internal static unsafe void Destroy(std.cf* _This)
     {
-        zi(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void yc(std.cl* _This)
+    internal static unsafe void Destroy(std.cl* _This)
     {
-        zj(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void ye(std.bx* _This)
+    internal static unsafe void Destroy(std.bx* _This)
     {
-        zn(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void yg(std.cc* _This)
+    internal static unsafe void Destroy(std.cc* _This)
     {
-        zo(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void yi(std.cd* _This)
+    internal static unsafe void Destroy(std.cd* _This)
     {
-        zq(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void yl(std.bz* _This)
+    internal static unsafe void Destroy(std.bz* _This)
     {
-        zr(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void yn(std.ca* _This)
+    internal static unsafe void Destroy(std.ca* _This)
     {
-        zs(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void yq(std.cj* _This)
+    internal static unsafe void Destroy(std.cj* _This)
     {
-        zt(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void yt(std.ch* _This)
+    internal static unsafe void Destroy(std.ch* _This)
     {
-        zu(_This);
+        Tidy(_This);
     }
 
     internal static unsafe std.cm* zp(std.cm* _This, ab* _Parg, std._Container_base0* _Pvector)
@@ -473,7 +473,7 @@ internal partial class Module1
     /// <summary>
     /// A stored pointer of zero means nothing is owned, so the release call is skipped.
     /// </summary>
-    internal static unsafe void aai(std.cy* _This)
+    internal static unsafe void Destroy(std.cy* _This)
     {
         ulong num = (ulong)(*(long*)_This);
         if (num != 0L)
@@ -536,7 +536,7 @@ internal partial class Module1
     /// <summary>
     /// Frees the 16-byte object only when _Dealloc is true; otherwise nothing is done.
     /// </summary>
-    internal static unsafe void aaw(std.da* _This, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+    internal static unsafe void DeleteThis(std.da* _This, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
     {
         if (_Dealloc)
         {
@@ -564,7 +564,7 @@ internal partial class Module1
         return 768614336404564650uL;
     }
 
-    internal static unsafe void acb(std.dd* _This)
+    internal static unsafe void Destroy(std.dd* _This)
     {
         ulong num = (ulong)(*(long*)_This);
         if (num != 0L)
@@ -573,9 +573,9 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void* aci(AcGeCurve2d* _This, uint _Flags)
+    internal static unsafe void* DeletingDestroy(AcGeCurve2d* _This, uint _Flags)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
         if ((1 & _Flags) != 0)
         {
             delete(_This, 16uL);
@@ -627,22 +627,22 @@ internal partial class Module1
         return 164703072086692425uL;
     }
 
-    internal static unsafe void adl(ba* _This)
+    internal static unsafe void Destroy(ba* _This)
     {
         if (*(long*)_This != 0L)
         {
-            adm((bd*)_This);
+            Close((bd*)_This);
         }
     }
 
-    internal static unsafe void ado(std.dm* _This)
+    internal static unsafe void Destroy(std.dm* _This)
     {
-        adr((std.dn*)_This);
+        Destroy((std.dn*)_This);
     }
 
-    internal static unsafe void adr(std.dn* _This)
+    internal static unsafe void Destroy(std.dn* _This)
     {
-        adt((std.dp*)_This, (std.dq*)_This);
+        Tidy((std.dp*)_This, (std.dq*)_This);
     }
 
     internal static unsafe void aea(std.dn* _This)
@@ -677,9 +677,9 @@ internal partial class Module1
         *_Obj = *_Ptr;
     }
 
-    internal static unsafe void aei(AecRmCStringArray* _This)
+    internal static unsafe void Destroy(AecRmCStringArray* _This)
     {
-        aeh((std.bb*)_This);
+        Tidy((std.bb*)_This);
     }
 
     internal static unsafe void delete(void* _Ptr, void* _Place, c.__clr_placement_new_t _Tag)
@@ -700,12 +700,12 @@ internal partial class Module1
             aer(ptr, ptr2, count, p1, p2);
             if (ptr != null)
             {
-                bhp((AcGeEntity2d*)ptr);
+                Release((AcGeEntity2d*)ptr);
                 delete(ptr, 16uL);
             }
             if (ptr2 != null)
             {
-                bhp((AcGeEntity2d*)ptr2);
+                Release((AcGeEntity2d*)ptr2);
                 delete(ptr2, 16uL);
             }
         }
@@ -735,7 +735,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The self-assignment check must come before wz, because that step releases _This and would
+    /// The self-assignment check must come before Tidy, because that step releases _This and would
     /// destroy _Right's contents when both are the same object.
     /// </summary>
     internal static unsafe std.x* aex(std.x* _This, std.x* _Right)
@@ -744,19 +744,19 @@ internal partial class Module1
         {
             return _This;
         }
-        wz(_This);
+        Tidy(_This);
         xa(_This, _Right);
         return _This;
     }
 
-    internal static unsafe void afd(std.ds* _This)
+    internal static unsafe void Destroy(std.ds* _This)
     {
-        afh(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void afe(std.dt* _This)
+    internal static unsafe void Destroy(std.dt* _This)
     {
-        afi(_This);
+        Tidy(_This);
     }
 
     internal static unsafe void afk(AcCmColor** _Obj, AcCmColor** _Ptr)
@@ -769,107 +769,107 @@ internal partial class Module1
         return 2305843009213693951uL;
     }
 
-    internal static unsafe void afw(dx* _This)
+    internal static unsafe void Destroy(dx* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akb((eu*)_This);
+            Close((eu*)_This);
         }
     }
 
-    internal static unsafe void afx(dy* _This)
+    internal static unsafe void Destroy(dy* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akc((ev*)_This);
+            Close((ev*)_This);
         }
     }
 
-    internal static unsafe void aga(dz* _This)
+    internal static unsafe void Destroy(dz* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akd((ew*)_This);
+            Close((ew*)_This);
         }
     }
 
-    internal static unsafe void agc(ea* _This)
+    internal static unsafe void Destroy(ea* _This)
     {
         if (*(long*)_This != 0L)
         {
-            ake((ex*)_This);
+            Close((ex*)_This);
         }
     }
 
-    internal static unsafe void age(eb* _This)
+    internal static unsafe void Destroy(eb* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akf((ey*)_This);
+            Close((ey*)_This);
         }
     }
 
-    internal static unsafe void agk(eh* _This)
+    internal static unsafe void Destroy(eh* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akg((ez*)_This);
+            Close((ez*)_This);
         }
     }
 
-    internal static unsafe void agm(ei* _This)
+    internal static unsafe void Destroy(ei* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akh((fa*)_This);
+            Close((fa*)_This);
         }
     }
 
-    internal static unsafe void ago(ej* _This)
+    internal static unsafe void Destroy(ej* _This)
     {
         if (*(long*)_This != 0L)
         {
-            aki((fb*)_This);
+            Close((fb*)_This);
         }
     }
 
-    internal static unsafe void agp(ek* _This)
+    internal static unsafe void Destroy(ek* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akj((fc*)_This);
+            Close((fc*)_This);
         }
     }
 
-    internal static unsafe void agr(el* _This)
+    internal static unsafe void Destroy(el* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akk((fd*)_This);
+            Close((fd*)_This);
         }
     }
 
-    internal static unsafe void agt(em* _This)
+    internal static unsafe void Destroy(em* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akl((fe*)_This);
+            Close((fe*)_This);
         }
     }
 
-    internal static unsafe void agw(en* _This)
+    internal static unsafe void Destroy(en* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akm((ff*)_This);
+            Close((ff*)_This);
         }
     }
 
-    internal static unsafe void agz(ep* _This)
+    internal static unsafe void Destroy(ep* _This)
     {
         if (*(long*)_This != 0L)
         {
-            akn((fg*)_This);
+            Close((fg*)_This);
         }
     }
 
@@ -885,73 +885,73 @@ internal partial class Module1
         return agh(objectId, byc());
     }
 
-    internal static unsafe void ahe(eq* _This)
+    internal static unsafe void Destroy(eq* _This)
     {
         if (*(long*)_This != 0L)
         {
-            ako((fh*)_This);
+            Close((fh*)_This);
         }
     }
 
-    internal static unsafe void ahm(OverrideImp.CCompareColorListHelper* _This)
+    internal static unsafe void Destroy(OverrideImp.CCompareColorListHelper* _This)
     {
-        alb((std.fj*)_This);
+        Tidy((std.fj*)_This);
     }
 
-    internal static unsafe void aja(std.er* _This)
+    internal static unsafe void Destroy(std.er* _This)
     {
-        aku(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void ajd(std.ee* _This)
+    internal static unsafe void Destroy(std.ee* _This)
     {
-        akz(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void ajf(std.fj* _This)
+    internal static unsafe void Destroy(std.fj* _This)
     {
-        alb(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void ajj(std.be* _This)
+    internal static unsafe void Destroy(std.be* _This)
     {
-        ald(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void ajm(std.bf* _This)
+    internal static unsafe void Destroy(std.bf* _This)
     {
-        ale(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void ajp(fk* _This)
+    internal static unsafe void Destroy(fk* _This)
     {
         if (*(long*)_This != 0L)
         {
-            alo((fq*)_This);
+            Close((fq*)_This);
         }
     }
 
-    internal static unsafe void ajq(fl* _This)
+    internal static unsafe void Destroy(fl* _This)
     {
         if (*(long*)_This != 0L)
         {
-            alp((fr*)_This);
+            Close((fr*)_This);
         }
     }
 
-    internal static unsafe void ajr(fm* _This)
+    internal static unsafe void Destroy(fm* _This)
     {
         if (*(long*)_This != 0L)
         {
-            alq((fs*)_This);
+            Close((fs*)_This);
         }
     }
 
-    internal static unsafe void ajs(fn* _This)
+    internal static unsafe void Destroy(fn* _This)
     {
         if (*(long*)_This != 0L)
         {
-            alr((ft*)_This);
+            Close((ft*)_This);
         }
     }
 
@@ -961,24 +961,24 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void akv(fu* _This)
+    internal static unsafe void Destroy(fu* _This)
     {
-        als(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void akw(fv* _This)
+    internal static unsafe void Destroy(fv* _This)
     {
-        alu(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void akx(fw* _This)
+    internal static unsafe void Destroy(fw* _This)
     {
-        alw(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void aky(fx* _This)
+    internal static unsafe void Destroy(fx* _This)
     {
-        aly(_This);
+        Tidy(_This);
     }
 
     internal static unsafe void CopyElements(AcGeVector3d* pDest, int nBufLen, AcGeVector3d* pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
@@ -1040,49 +1040,49 @@ internal partial class Module1
         return 2305843009213693951uL;
     }
 
-    internal static unsafe void aox(AcGeLineSeg2d* _This)
+    internal static unsafe void Destroy(AcGeLineSeg2d* _This)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
     }
 
-    internal static unsafe void apb(AcGeLineSeg3d* _This)
+    internal static unsafe void Destroy(AcGeLineSeg3d* _This)
     {
-        beb((AcGeEntity3d*)_This);
+        Release((AcGeEntity3d*)_This);
     }
 
-    internal static unsafe void apu(std.gk* _This)
+    internal static unsafe void Destroy(std.gk* _This)
     {
-        aqq(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void apv(std.gh* _This)
+    internal static unsafe void Destroy(std.gh* _This)
     {
-        aqr(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void apx(std.gg* _This)
+    internal static unsafe void Destroy(std.gg* _This)
     {
-        aqs(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void aqb(std.gm* _This)
+    internal static unsafe void Destroy(std.gm* _This)
     {
-        aqt(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void aqc(std.gj* _This)
+    internal static unsafe void Destroy(std.gj* _This)
     {
-        aqu(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void aqf(std.gn* _This)
+    internal static unsafe void Destroy(std.gn* _This)
     {
-        aqv(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void aqh(std.gi* _This)
+    internal static unsafe void Destroy(std.gi* _This)
     {
-        aqw(_This);
+        Tidy(_This);
     }
 
     internal static unsafe void arj(AcGeLineSeg2d* _Obj, AcGeLineSeg2d* _Right)
@@ -1090,7 +1090,7 @@ internal partial class Module1
         cxs(_Obj, _Right);
     }
 
-    internal static unsafe void arw(std.gx* _This)
+    internal static unsafe void Destroy(std.gx* _This)
     {
     }
 
@@ -1124,49 +1124,49 @@ internal partial class Module1
         return 768614336404564650uL;
     }
 
-    internal static unsafe void atl(AcGePointOnCurve2d* _This)
+    internal static unsafe void Destroy(AcGePointOnCurve2d* _This)
     {
-        bhp((AcGeEntity2d*)_This);
+        Release((AcGeEntity2d*)_This);
     }
 
-    internal static unsafe void ato(std.hi* _This)
+    internal static unsafe void Destroy(std.hi* _This)
     {
-        atu((std.hq*)_This);
+        Destroy((std.hq*)_This);
     }
 
-    internal static unsafe void atp(std.hj* _This)
+    internal static unsafe void Destroy(std.hj* _This)
     {
-        att((std.hw*)_This);
+        Destroy((std.hw*)_This);
     }
 
-    internal static unsafe void atq(std.hl* _This)
+    internal static unsafe void Destroy(std.hl* _This)
     {
-        ats((std.hu*)_This);
+        Destroy((std.hu*)_This);
     }
 
-    internal static unsafe void ats(std.hu* _This)
+    internal static unsafe void Destroy(std.hu* _This)
     {
-        atz((std.ic*)_This, (std.ij*)_This);
+        Tidy((std.ic*)_This, (std.ij*)_This);
     }
 
-    internal static unsafe void att(std.hw* _This)
+    internal static unsafe void Destroy(std.hw* _This)
     {
-        aua((std.ih*)_This, (std.ik*)_This);
+        Tidy((std.ih*)_This, (std.ik*)_This);
     }
 
-    internal static unsafe void atu(std.hq* _This)
+    internal static unsafe void Destroy(std.hq* _This)
     {
-        aub((std.ia*)_This, (std.il*)_This);
+        Tidy((std.ia*)_This, (std.il*)_This);
     }
 
-    internal static unsafe void atv(std.hp* _This)
+    internal static unsafe void Destroy(std.hp* _This)
     {
-        auh(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void atw(std.hn* _This)
+    internal static unsafe void Destroy(std.hn* _This)
     {
-        aui(_This);
+        Tidy(_This);
     }
 
     internal static unsafe std.hs* aue(std.hs* _This, SpaceBoundaryConnectionGeometry** _Parg, std._Container_base0* _Pvector)
@@ -1181,7 +1181,7 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void auu(std.ix* _This)
+    internal static unsafe void Destroy(std.ix* _This)
     {
         ulong num = (ulong)(*(long*)_This);
         if (num != 0L)
@@ -1228,21 +1228,21 @@ internal partial class Module1
         return avw((std.ij*)_This, *(long*)_This, _Newnode);
     }
 
-    internal static unsafe void awc(AecDbObjectId* _This)
+    internal static unsafe void Destroy(AecDbObjectId* _This)
     {
-        ccd((AecDbRef*)_This);
+        Close((AecDbRef*)_This);
     }
 
-    internal static unsafe void awj(jb* _This)
+    internal static unsafe void Destroy(jb* _This)
     {
-        awk(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void awu(je* _This)
+    internal static unsafe void Destroy(je* _This)
     {
         if (*(long*)_This != 0L)
         {
-            ayh((jj*)_This);
+            Close((jj*)_This);
         }
     }
 
@@ -1257,23 +1257,23 @@ internal partial class Module1
         return cdr(curve, fDeviation, simplePolyinePoints, nPoints, null);
     }
 
-    internal static unsafe void axd(gbXML.SBModel* _This)
+    internal static unsafe void Destroy(gbXML.SBModel* _This)
     {
-        cdc((gbXML.Model*)_This);
+        Release((gbXML.Model*)_This);
     }
 
-    internal static unsafe void axr(std.jf* _This)
+    internal static unsafe void Destroy(std.jf* _This)
     {
-        ayl(_This);
+        Tidy(_This);
     }
 
-    internal static unsafe void axs(std.hx* _This)
+    internal static unsafe void Destroy(std.hx* _This)
     {
-        ayn(_This);
+        Tidy(_This);
     }
 
     /// <summary>
-    /// Same self-assignment guard: azj clears _This first, and auq copies from _Right afterwards.
+    /// Same self-assignment guard: Tidy clears _This first, and auq copies from _Right afterwards.
     /// </summary>
     internal static unsafe std.hu* ayi(std.hu* _This, std.hu* _Right)
     {
@@ -1281,7 +1281,7 @@ internal partial class Module1
         {
             return _This;
         }
-        azj(_This);
+        Tidy(_This);
         auq(_This, _Right);
         return _This;
     }
@@ -1295,7 +1295,7 @@ internal partial class Module1
         {
             return _This;
         }
-        azj(_This);
+        Tidy(_This);
         azk(_This, _Right);
         return _This;
     }

@@ -60,137 +60,137 @@ internal partial class Module1
         return NewBody(E_FWGEOMTYPE.E_FWGEOMTYPE_BREP_SHELL, faceSets.Count);
     }
 
-    internal static unsafe void beb(AcGeEntity3d* _This)
+    internal static unsafe void Release(AcGeEntity3d* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void bhp(AcGeEntity2d* _This)
+    internal static unsafe void Release(AcGeEntity2d* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void bew(ATL.au* _This)
+    internal static unsafe void Release(ATL.au* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void vp(AcString* _This)
+    internal static unsafe void Release(AcString* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void cdc(gbXML.Model* _This)
+    internal static unsafe void Release(gbXML.Model* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void akb(eu* _This)
-    {
-        _This->_Ptr = 0;
-    }
-
-    internal static unsafe void akc(ev* _This)
+    internal static unsafe void Close(eu* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akd(ew* _This)
+    internal static unsafe void Close(ev* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void ake(ex* _This)
+    internal static unsafe void Close(ew* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akf(ey* _This)
+    internal static unsafe void Close(ex* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akg(ez* _This)
+    internal static unsafe void Close(ey* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akh(fa* _This)
+    internal static unsafe void Close(ez* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void aki(fb* _This)
+    internal static unsafe void Close(fa* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akj(fc* _This)
+    internal static unsafe void Close(fb* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akk(fd* _This)
+    internal static unsafe void Close(fc* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akl(fe* _This)
+    internal static unsafe void Close(fd* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akm(ff* _This)
+    internal static unsafe void Close(fe* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void akn(fg* _This)
+    internal static unsafe void Close(ff* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void ako(fh* _This)
+    internal static unsafe void Close(fg* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void alo(fq* _This)
+    internal static unsafe void Close(fh* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void alp(fr* _This)
+    internal static unsafe void Close(fq* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void alq(fs* _This)
+    internal static unsafe void Close(fr* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void alr(ft* _This)
+    internal static unsafe void Close(fs* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void adm(bd* _This)
+    internal static unsafe void Close(ft* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void ayh(jj* _This)
+    internal static unsafe void Close(bd* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void vm(WritableAcDbObject* _This)
+    internal static unsafe void Close(jj* _This)
     {
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void ccd(AecDbRef* _This)
+    internal static unsafe void Close(WritableAcDbObject* _This)
+    {
+        _This->_Ptr = 0;
+    }
+
+    internal static unsafe void Close(AecDbRef* _This)
     {
         _This->_Ptr = 0;
     }

@@ -80,7 +80,7 @@ internal partial class Module1
     /// The std release: frees the block at the object's first field and sets the field to 0. The other
     /// release members pass their object on to this one.
     /// </summary>
-    internal static unsafe void tv(std.ac* _This)
+    internal static unsafe void Tidy(std.ac* _This)
     {
         if (_This->_Ptr != 0)
         {
@@ -89,204 +89,204 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void zi(std.cf* _This)
+    internal static unsafe void Tidy(std.cf* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void zj(std.cl* _This)
+    internal static unsafe void Tidy(std.cl* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void zn(std.bx* _This)
+    internal static unsafe void Tidy(std.bx* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void zo(std.cc* _This)
+    internal static unsafe void Tidy(std.cc* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void zq(std.cd* _This)
+    internal static unsafe void Tidy(std.cd* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void zr(std.bz* _This)
+    internal static unsafe void Tidy(std.bz* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void zs(std.ca* _This)
+    internal static unsafe void Tidy(std.ca* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void zt(std.cj* _This)
+    internal static unsafe void Tidy(std.cj* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void zu(std.ch* _This)
+    internal static unsafe void Tidy(std.ch* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aeh(std.bb* _This)
+    internal static unsafe void Tidy(std.bb* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void afh(std.ds* _This)
+    internal static unsafe void Tidy(std.ds* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void afi(std.dt* _This)
+    internal static unsafe void Tidy(std.dt* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aku(std.er* _This)
+    internal static unsafe void Tidy(std.er* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void akz(std.ee* _This)
+    internal static unsafe void Tidy(std.ee* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void alb(std.fj* _This)
+    internal static unsafe void Tidy(std.fj* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void ald(std.be* _This)
+    internal static unsafe void Tidy(std.be* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void ale(std.bf* _This)
+    internal static unsafe void Tidy(std.bf* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void als(fu* _This)
+    internal static unsafe void Tidy(fu* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void alu(fv* _This)
+    internal static unsafe void Tidy(fv* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void alw(fw* _This)
+    internal static unsafe void Tidy(fw* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aly(fx* _This)
+    internal static unsafe void Tidy(fx* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aqq(std.gk* _This)
+    internal static unsafe void Tidy(std.gk* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aqr(std.gh* _This)
+    internal static unsafe void Tidy(std.gh* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aqs(std.gg* _This)
+    internal static unsafe void Tidy(std.gg* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aqt(std.gm* _This)
+    internal static unsafe void Tidy(std.gm* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aqu(std.gj* _This)
+    internal static unsafe void Tidy(std.gj* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aqv(std.gn* _This)
+    internal static unsafe void Tidy(std.gn* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aqw(std.gi* _This)
+    internal static unsafe void Tidy(std.gi* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void auh(std.hp* _This)
+    internal static unsafe void Tidy(std.hp* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aui(std.hn* _This)
+    internal static unsafe void Tidy(std.hn* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void ayl(std.jf* _This)
+    internal static unsafe void Tidy(std.jf* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void ayn(std.hx* _This)
+    internal static unsafe void Tidy(std.hx* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void awk(jb* _This)
+    internal static unsafe void Tidy(jb* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void vi(ay* _This)
+    internal static unsafe void Tidy(ay* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void wz(std.x* _This)
+    internal static unsafe void Tidy(std.x* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void azj(std.hu* _This)
+    internal static unsafe void Tidy(std.hu* _This)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void adt(std.dp* _This, std.dq* _Al)
+    internal static unsafe void Tidy(std.dp* _This, std.dq* _Al)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void atz(std.ic* _This, std.ij* _Al)
+    internal static unsafe void Tidy(std.ic* _This, std.ij* _Al)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aua(std.ih* _This, std.ik* _Al)
+    internal static unsafe void Tidy(std.ih* _This, std.ik* _Al)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
-    internal static unsafe void aub(std.ia* _This, std.il* _Al)
+    internal static unsafe void Tidy(std.ia* _This, std.il* _Al)
     {
-        tv((std.ac*)_This);
+        Tidy((std.ac*)_This);
     }
 
     internal static unsafe void FreeBlock(ulong _Ptr)

@@ -39,15 +39,15 @@ public class ContainerTests
     public unsafe void ReleaseClearsWhatItOwnsOrRefersTo()
     {
         std.ca container = new std.ca { _Ptr = (nint)Module1.@new(8uL) };
-        Module1.yn(&container);
+        Module1.Destroy(&container);
         Assert.Equal(0, container._Ptr);
 
         std.cy empty = default;
-        Module1.aai(&empty);
+        Module1.Destroy(&empty);
         Assert.Equal(0, empty._Ptr);
 
         dx pointer = new dx { _Ptr = 1234 };
-        Module1.afw(&pointer);
+        Module1.Destroy(&pointer);
         Assert.Equal(0, pointer._Ptr);
     }
 }
