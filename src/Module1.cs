@@ -144,7 +144,7 @@ internal partial class Module1
         memcpy_s(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
     }
 
-    internal static unsafe void tz(void** _Obj, void** _Ptr)
+    internal static unsafe void ConstructPointer(void** _Obj, void** _Ptr)
     {
         *_Obj = *_Ptr;
     }
@@ -152,7 +152,7 @@ internal partial class Module1
     /// <summary>
     /// Returns a fixed upper bound on the element count, with the same value on every call.
     /// </summary>
-    internal static unsafe ulong uf(std.ac* _This)
+    internal static unsafe ulong MaxSize(std.ac* _This)
     {
         return 2305843009213693951uL;
     }
@@ -314,7 +314,7 @@ internal partial class Module1
         return (char*)result;
     }
 
-    internal static unsafe void xd(char** _Obj, char** _Ptr)
+    internal static unsafe void ConstructPointer(char** _Obj, char** _Ptr)
     {
         *_Obj = *_Ptr;
     }
@@ -329,7 +329,7 @@ internal partial class Module1
         return (sbyte*)result;
     }
 
-    internal static unsafe void xf(sbyte** _Obj, sbyte** _Ptr)
+    internal static unsafe void ConstructPointer(sbyte** _Obj, sbyte** _Ptr)
     {
         *_Obj = *_Ptr;
     }
@@ -345,12 +345,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe ulong xh(std.w* _Al)
+    internal static unsafe ulong MaxSize(std.w* _Al)
     {
         return 9223372036854775806uL;
     }
 
-    internal static unsafe ulong xi(std.x* _This)
+    internal static unsafe ulong MaxSize(std.x* _This)
     {
         return long.MaxValue;
     }
@@ -464,7 +464,7 @@ internal partial class Module1
         Tidy(_This);
     }
 
-    internal static unsafe std.cm* zp(std.cm* _This, ab* _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.cm* ConstructIterator(std.cm* _This, ab* _Parg, std._Container_base0* _Pvector)
     {
         *(long*)_This = (nint)_Parg;
         return _This;
@@ -528,7 +528,7 @@ internal partial class Module1
         memcpy_s(pDest, (ulong)nBufLen * 8uL, pSource, (ulong)nCount * 8uL);
     }
 
-    internal static unsafe void aap(AModeler.Face** _Obj, AModeler.Face** _Ptr)
+    internal static unsafe void ConstructPointer(AModeler.Face** _Obj, AModeler.Face** _Ptr)
     {
         *_Obj = *_Ptr;
     }
@@ -544,22 +544,22 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe ulong abg(std.cf* _This)
+    internal static unsafe ulong MaxSize(std.cf* _This)
     {
         return 576460752303423487uL;
     }
 
-    internal static unsafe ulong abl(std.ca* _This)
+    internal static unsafe ulong MaxSize(std.ca* _This)
     {
         return 2305843009213693951uL;
     }
 
-    internal static unsafe ulong abp(std.cj* _This)
+    internal static unsafe ulong MaxSize(std.cj* _This)
     {
         return 2305843009213693951uL;
     }
 
-    internal static unsafe ulong abt(std.ch* _This)
+    internal static unsafe ulong MaxSize(std.ch* _This)
     {
         return 768614336404564650uL;
     }
@@ -622,7 +622,7 @@ internal partial class Module1
         bkz(pDb, false);
     }
 
-    internal static unsafe ulong adh(std.bx* _This)
+    internal static unsafe ulong MaxSize(std.bx* _This)
     {
         return 164703072086692425uL;
     }
@@ -645,9 +645,9 @@ internal partial class Module1
         Tidy((std.dp*)_This, (std.dq*)_This);
     }
 
-    internal static unsafe void aea(std.dn* _This)
+    internal static unsafe void InitHead(std.dn* _This)
     {
-        *(long*)_This = (nint)aed((std.dq*)_This);
+        *(long*)_This = (nint)AllocateHeadNode((std.dq*)_This);
     }
 
     internal static unsafe void CopyElements(AecGeRing** pDest, int nBufLen, AecGeRing** pSource, int nCount, [MarshalAs(UnmanagedType.U1)] bool bSameBuffer)
@@ -667,12 +667,12 @@ internal partial class Module1
     /// <summary>
     /// Frees a 48-byte node through Deallocate, whose size has to match the allocation.
     /// </summary>
-    internal static unsafe void aec(std.dq* _Al, std.dr* _Ptr)
+    internal static unsafe void FreeNode(std.dq* _Al, std.dr* _Ptr)
     {
         Deallocate(_Ptr, 48uL);
     }
 
-    internal static unsafe void aeg(std.dr** _Obj, std.dr** _Ptr)
+    internal static unsafe void ConstructPointer(std.dr** _Obj, std.dr** _Ptr)
     {
         *_Obj = *_Ptr;
     }
@@ -738,14 +738,14 @@ internal partial class Module1
     /// The self-assignment check must come before Tidy, because that step releases _This and would
     /// destroy _Right's contents when both are the same object.
     /// </summary>
-    internal static unsafe std.x* aex(std.x* _This, std.x* _Right)
+    internal static unsafe std.x* Assign(std.x* _This, std.x* _Right)
     {
         if (_This == _Right)
         {
             return _This;
         }
         Tidy(_This);
-        xa(_This, _Right);
+        Copy(_This, _Right);
         return _This;
     }
 
@@ -759,12 +759,12 @@ internal partial class Module1
         Tidy(_This);
     }
 
-    internal static unsafe void afk(AcCmColor** _Obj, AcCmColor** _Ptr)
+    internal static unsafe void ConstructPointer(AcCmColor** _Obj, AcCmColor** _Ptr)
     {
         *_Obj = *_Ptr;
     }
 
-    internal static unsafe ulong afq(std.dt* _This)
+    internal static unsafe ulong MaxSize(std.dt* _This)
     {
         return 2305843009213693951uL;
     }
@@ -955,7 +955,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.fi* akt(std.fi* _This, AecDispCompEnt** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.fi* ConstructIterator(std.fi* _This, AecDispCompEnt** _Parg, std._Container_base0* _Pvector)
     {
         *(long*)_This = (nint)_Parg;
         return _This;
@@ -995,47 +995,47 @@ internal partial class Module1
         memcpy_s(pDest, (ulong)nBufLen * 24uL, pSource, (ulong)nCount * 24uL);
     }
 
-    internal static unsafe void amb(AecDispCompEnt** _Obj, AecDispCompEnt** _Ptr)
+    internal static unsafe void ConstructPointer(AecDispCompEnt** _Obj, AecDispCompEnt** _Ptr)
     {
         *_Obj = *_Ptr;
     }
 
-    internal static unsafe void amd(std.w* _Al, std.w* _Right)
+    internal static unsafe void CopyAllocator(std.w* _Al, std.w* _Right)
     {
-        wo(_Al, _Right);
+        Assign(_Al, _Right);
     }
 
-    internal static unsafe void ami(AcRxClass** _Obj, AcRxClass** _Ptr)
+    internal static unsafe void ConstructPointer(AcRxClass** _Obj, AcRxClass** _Ptr)
     {
         *_Obj = *_Ptr;
     }
 
-    internal static unsafe ulong amq(std.er* _This)
+    internal static unsafe ulong MaxSize(std.er* _This)
     {
         return 2305843009213693951uL;
     }
 
-    internal static unsafe ulong amw(std.ee* _This)
+    internal static unsafe ulong MaxSize(std.ee* _This)
     {
         return 576460752303423487uL;
     }
 
-    internal static unsafe ulong ana(std.ds* _This)
+    internal static unsafe ulong MaxSize(std.ds* _This)
     {
         return 230584300921369395uL;
     }
 
-    internal static unsafe ulong ang(std.fj* _This)
+    internal static unsafe ulong MaxSize(std.fj* _This)
     {
         return 153722867280912930uL;
     }
 
-    internal static unsafe ulong anl(std.be* _This)
+    internal static unsafe ulong MaxSize(std.be* _This)
     {
         return 2305843009213693951uL;
     }
 
-    internal static unsafe ulong aoc(std.bf* _This)
+    internal static unsafe ulong MaxSize(std.bf* _This)
     {
         return 2305843009213693951uL;
     }
@@ -1094,32 +1094,32 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe ulong asc(std.gk* _This)
+    internal static unsafe ulong MaxSize(std.gk* _This)
     {
         return 1152921504606846975uL;
     }
 
-    internal static unsafe ulong asg(std.gh* _This)
+    internal static unsafe ulong MaxSize(std.gh* _This)
     {
         return 329406144173384850uL;
     }
 
-    internal static unsafe ulong asm(std.gm* _This)
+    internal static unsafe ulong MaxSize(std.gm* _This)
     {
         return 1152921504606846975uL;
     }
 
-    internal static unsafe ulong ass(std.gj* _This)
+    internal static unsafe ulong MaxSize(std.gj* _This)
     {
         return 1152921504606846975uL;
     }
 
-    internal static unsafe ulong asw(std.gn* _This)
+    internal static unsafe ulong MaxSize(std.gn* _This)
     {
         return 2305843009213693951uL;
     }
 
-    internal static unsafe ulong ata(std.gi* _This)
+    internal static unsafe ulong MaxSize(std.gi* _This)
     {
         return 768614336404564650uL;
     }
@@ -1169,13 +1169,13 @@ internal partial class Module1
         Tidy(_This);
     }
 
-    internal static unsafe std.hs* aue(std.hs* _This, SpaceBoundaryConnectionGeometry** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.hs* ConstructIterator(std.hs* _This, SpaceBoundaryConnectionGeometry** _Parg, std._Container_base0* _Pvector)
     {
         *(long*)_This = (nint)_Parg;
         return _This;
     }
 
-    internal static unsafe std.io* auf(std.io* _This, std.ib* _Pnode, std.ic* _Plist)
+    internal static unsafe std.io* ConstructIterator(std.io* _This, std.ib* _Pnode, std.ic* _Plist)
     {
         *(long*)_This = (nint)_Pnode;
         return _This;
@@ -1190,12 +1190,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void auy(std.hq* _This)
+    internal static unsafe void InitHead(std.hq* _This)
     {
-        *(long*)_This = (nint)avh((std.il*)_This);
+        *(long*)_This = (nint)AllocateHeadNode((std.il*)_This);
     }
 
-    internal static unsafe void ava(std.hz** _Obj, std.hz** _Ptr)
+    internal static unsafe void ConstructPointer(std.hz** _Obj, std.hz** _Ptr)
     {
         *_Obj = *_Ptr;
     }
@@ -1203,29 +1203,29 @@ internal partial class Module1
     /// <summary>
     /// Frees a 32-byte node; it must match the size the node was allocated with.
     /// </summary>
-    internal static unsafe void avd(std.il* _Al, std.hz* _Ptr)
+    internal static unsafe void FreeNode(std.il* _Al, std.hz* _Ptr)
     {
         Deallocate(_Ptr, 32uL);
     }
 
-    internal static unsafe ulong avl(std.hq* _This)
+    internal static unsafe ulong MaxSize(std.hq* _This)
     {
         return 576460752303423487uL;
     }
 
-    internal static unsafe ulong avo(std.hn* _This)
+    internal static unsafe ulong MaxSize(std.hn* _This)
     {
         return 2305843009213693951uL;
     }
 
-    internal static unsafe void avp(std.ib** _Obj, std.ib** _Ptr)
+    internal static unsafe void ConstructPointer(std.ib** _Obj, std.ib** _Ptr)
     {
         *_Obj = *_Ptr;
     }
 
-    internal static unsafe std.ib* avu(std.hu* _This, std.ht* _Newnode)
+    internal static unsafe std.ib* InsertNode(std.hu* _This, std.ht* _Newnode)
     {
-        return avw((std.ij*)_This, *(long*)_This, _Newnode);
+        return InsertAfter((std.ij*)_This, *(long*)_This, _Newnode);
     }
 
     internal static unsafe void Destroy(AecDbObjectId* _This)
@@ -1273,30 +1273,30 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same self-assignment guard: Tidy clears _This first, and auq copies from _Right afterwards.
+    /// Same self-assignment guard: Tidy clears _This first, and Copy copies from _Right afterwards.
     /// </summary>
-    internal static unsafe std.hu* ayi(std.hu* _This, std.hu* _Right)
+    internal static unsafe std.hu* Assign(std.hu* _This, std.hu* _Right)
     {
         if (_This == _Right)
         {
             return _This;
         }
         Tidy(_This);
-        auq(_This, _Right);
+        Copy(_This, _Right);
         return _This;
     }
 
     /// <summary>
-    /// Like ayi, but azk takes the contents from _Right instead of copying them.
+    /// Like Assign, but Move takes the contents from _Right instead of copying them.
     /// </summary>
-    internal static unsafe std.hu* cxr(std.hu* _This, std.hu* _Right)
+    internal static unsafe std.hu* MoveAssign(std.hu* _This, std.hu* _Right)
     {
         if (_This == _Right)
         {
             return _This;
         }
         Tidy(_This);
-        azk(_This, _Right);
+        Move(_This, _Right);
         return _This;
     }
 

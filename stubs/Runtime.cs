@@ -294,7 +294,7 @@ internal partial class Module1
         delete((void*)_Ptr, 0uL);
     }
 
-    internal static unsafe void xa(std.x* _This, std.x* _Right)
+    internal static unsafe void Copy(std.x* _This, std.x* _Right)
     {
         void* block = @new(_Right->_Size);
         memmove(block, (void*)_Right->_Ptr, _Right->_Size);
@@ -302,23 +302,23 @@ internal partial class Module1
         _This->_Size = _Right->_Size;
     }
 
-    internal static unsafe void auq(std.hu* _This, std.hu* _Right)
+    internal static unsafe void Copy(std.hu* _This, std.hu* _Right)
     {
-        xa((std.x*)_This, (std.x*)_Right);
+        Copy((std.x*)_This, (std.x*)_Right);
     }
 
-    internal static unsafe void azk(std.hu* _This, std.hu* _Right)
+    internal static unsafe void Move(std.hu* _This, std.hu* _Right)
     {
         *_This = *_Right;
         _Right->_Ptr = 0;
         _Right->_Size = 0;
     }
 
-    internal static unsafe void wo(std.w* _Al, std.w* _Right)
+    internal static unsafe void Assign(std.w* _Al, std.w* _Right)
     {
     }
 
-    internal static unsafe std.dr* aed(std.dq* _Al)
+    internal static unsafe std.dr* AllocateHeadNode(std.dq* _Al)
     {
         nint* head = (nint*)@new(48uL);
         head[0] = (nint)head;
@@ -326,7 +326,7 @@ internal partial class Module1
         return (std.dr*)head;
     }
 
-    internal static unsafe std.hz* avh(std.il* _Al)
+    internal static unsafe std.hz* AllocateHeadNode(std.il* _Al)
     {
         nint* head = (nint*)@new(32uL);
         head[0] = (nint)head;
@@ -337,7 +337,7 @@ internal partial class Module1
     /// <summary>
     /// Links the node that _Newnode holds after _Head; a node's first pointer is its next, its second its previous.
     /// </summary>
-    internal static unsafe std.ib* avw(std.ij* _This, long _Head, std.ht* _Newnode)
+    internal static unsafe std.ib* InsertAfter(std.ij* _This, long _Head, std.ht* _Newnode)
     {
         nint* node = (nint*)_Newnode->_Ptr;
         nint* head = (nint*)_Head;

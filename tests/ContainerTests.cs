@@ -14,23 +14,23 @@ public class ContainerTests
     {
         std.hu target = Block(1);
         std.hu source = Block(9);
-        Module1.ayi(&target, &source);
+        Module1.Assign(&target, &source);
         Assert.NotEqual(source._Ptr, target._Ptr);
         Assert.Equal(2uL, target._Size);
         Assert.Equal(9, ((byte*)target._Ptr)[1]);
 
         nint kept = target._Ptr;
-        Module1.ayi(&target, &target);
+        Module1.Assign(&target, &target);
         Assert.Equal(kept, target._Ptr);
 
         nint moved = source._Ptr;
-        Module1.cxr(&target, &source);
+        Module1.MoveAssign(&target, &source);
         Assert.Equal(moved, target._Ptr);
         Assert.Equal(0, source._Ptr);
         Assert.Equal(0uL, source._Size);
 
         std.x x = new std.x { _Ptr = target._Ptr, _Size = target._Size };
-        Module1.aex(&x, &x);
+        Module1.Assign(&x, &x);
         Assert.Equal(moved, x._Ptr);
         Assert.Equal(9, ((byte*)x._Ptr)[0]);
     }
