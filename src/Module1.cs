@@ -274,11 +274,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Registers wd to run when the module shuts down.
+    /// Registers Shutdown to run when the module shuts down.
     /// </summary>
-    internal static unsafe void wb()
+    internal static unsafe void RegisterShutdown()
     {
-        _atexit_m((delegate*<void>)&wd);
+        _atexit_m((delegate*<void>)&Shutdown);
     }
 
     internal static unsafe void Destroy(std.bi* _Al)
@@ -300,16 +300,16 @@ internal partial class Module1
     internal static unsafe char* AllocateForCapacity(std.bm* _Al, ulong* _Capacity)
     {
         *(long*)_Capacity = *(long*)_Capacity + 1;
-        ulong num = (ulong)(*(long*)_Capacity);
+        ulong count = (ulong)(*(long*)_Capacity);
         // The count is checked before it is doubled into bytes, so any value above 2^63 - 1 goes
         // to ThrowBadArrayNewLength() rather than wrapping round in the multiplication.
-        if (num > long.MaxValue)
+        if (count > long.MaxValue)
         {
             ThrowBadArrayNewLength();
         }
         // Capacity was bumped by one for the terminator, and the element is a 2-byte char, so the
         // byte count is (capacity + 1) * 2; for a capacity of 15 that asks for 32 bytes.
-        void* result = Allocate(num * 2);
+        void* result = Allocate(count * 2);
         *(long*)_Capacity = *(long*)_Capacity + -1;
         return (char*)result;
     }
@@ -475,10 +475,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void Destroy(std.cy* _This)
     {
-        ulong num = (ulong)(*(long*)_This);
-        if (num != 0L)
+        ulong block = (ulong)(*(long*)_This);
+        if (block != 0L)
         {
-            FreeBlock(num);
+            FreeBlock(block);
         }
     }
 
@@ -566,10 +566,10 @@ internal partial class Module1
 
     internal static unsafe void Destroy(std.dd* _This)
     {
-        ulong num = (ulong)(*(long*)_This);
-        if (num != 0L)
+        ulong block = (ulong)(*(long*)_This);
+        if (block != 0L)
         {
-            FreeBlock(num);
+            FreeBlock(block);
         }
     }
 
@@ -602,12 +602,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A negative value from bhx on the ring is what counts as true here; zero gives false.
+    /// A negative value from SignedArea on the ring is what counts as true here; zero gives false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool acq(AecGeRing* ring)
+    internal static unsafe bool IsClockwise(AecGeRing* ring)
     {
-        if (bhx(ring) < 0.0)
+        if (SignedArea(ring) < 0.0)
         {
             return true;
         }
@@ -687,31 +687,31 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// When bBound is false, bow makes copies of both curves, aer works on those copies, and each
+    /// When bBound is false, CopyUnbounded makes copies of both curves, IntersectWith works on those copies, and each
     /// copy is destroyed and freed after use; a null copy is skipped. When bBound is true, the
-    /// caller's curves go to aer directly and are never freed here.
+    /// caller's curves go to IntersectWith directly and are never freed here.
     /// </summary>
-    internal static unsafe void aes(AcGeCurve2d* curve1, AcGeCurve2d* curve2, int* count, AcGePoint2d* p1, AcGePoint2d* p2, [MarshalAs(UnmanagedType.U1)] bool bBound)
+    internal static unsafe void IntersectCurves(AcGeCurve2d* curve1, AcGeCurve2d* curve2, int* count, AcGePoint2d* p1, AcGePoint2d* p2, [MarshalAs(UnmanagedType.U1)] bool bBound)
     {
         if (!bBound)
         {
-            AcGeCurve2d* ptr = bow(curve1);
-            AcGeCurve2d* ptr2 = bow(curve2);
-            aer(ptr, ptr2, count, p1, p2);
-            if (ptr != null)
+            AcGeCurve2d* copy1 = CopyUnbounded(curve1);
+            AcGeCurve2d* copy2 = CopyUnbounded(curve2);
+            IntersectWith(copy1, copy2, count, p1, p2);
+            if (copy1 != null)
             {
-                Release((AcGeEntity2d*)ptr);
-                delete(ptr, 16uL);
+                Release((AcGeEntity2d*)copy1);
+                delete(copy1, 16uL);
             }
-            if (ptr2 != null)
+            if (copy2 != null)
             {
-                Release((AcGeEntity2d*)ptr2);
-                delete(ptr2, 16uL);
+                Release((AcGeEntity2d*)copy2);
+                delete(copy2, 16uL);
             }
         }
         else
         {
-            aer(curve1, curve2, count, p1, p2);
+            IntersectWith(curve1, curve2, count, p1, p2);
         }
     }
 
@@ -726,12 +726,12 @@ internal partial class Module1
         {
             return 0u;
         }
-        ulong num = (ulong)MultiByteToWideChar(GetACP(), 0u, srcText, -1, null, 0);
-        if (num == System.UInt32.MaxValue)
+        ulong size = (ulong)MultiByteToWideChar(GetACP(), 0u, srcText, -1, null, 0);
+        if (size == System.UInt32.MaxValue)
         {
             return 0u;
         }
-        return (uint)num;
+        return (uint)size;
     }
 
     /// <summary>
@@ -876,13 +876,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool aha(AcDbObjectId objectId)
     {
-        return agh(objectId, bye());
+        return IsOfClass(objectId, bye());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ahb(AcDbObjectId objectId)
     {
-        return agh(objectId, byc());
+        return IsOfClass(objectId, byc());
     }
 
     internal static unsafe void Destroy(eq* _This)
@@ -1085,9 +1085,9 @@ internal partial class Module1
         Tidy(_This);
     }
 
-    internal static unsafe void arj(AcGeLineSeg2d* _Obj, AcGeLineSeg2d* _Right)
+    internal static unsafe void CopyConstruct(AcGeLineSeg2d* _Obj, AcGeLineSeg2d* _Right)
     {
-        cxs(_Obj, _Right);
+        Copy(_Obj, _Right);
     }
 
     internal static unsafe void Destroy(std.gx* _This)
@@ -1183,10 +1183,10 @@ internal partial class Module1
 
     internal static unsafe void Destroy(std.ix* _This)
     {
-        ulong num = (ulong)(*(long*)_This);
-        if (num != 0L)
+        ulong block = (ulong)(*(long*)_This);
+        if (block != 0L)
         {
-            FreeBlock(num);
+            FreeBlock(block);
         }
     }
 
@@ -1246,15 +1246,15 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe Acad.ErrorStatus aww(AcGeMatrix3d* ecs, AModeler.Face* face, AcGeMatrix3d* matToEcs)
+    internal static unsafe Acad.ErrorStatus GetFaceEcs(AcGeMatrix3d* ecs, AModeler.Face* face, AcGeMatrix3d* matToEcs)
     {
-        return cds(ecs, face, matToEcs);
+        return ComputeFaceEcs(ecs, face, matToEcs);
     }
 
-    internal static unsafe Acad.ErrorStatus awx(AcGeCurve2d* curve, double fDeviation, AModeler.Point3d** simplePolyinePoints, int* nPoints)
+    internal static unsafe Acad.ErrorStatus GetSimplePolyline(AcGeCurve2d* curve, double fDeviation, AModeler.Point3d** simplePolyinePoints, int* nPoints)
     {
-        // The trailing null argument is passed through to cdr unchanged.
-        return cdr(curve, fDeviation, simplePolyinePoints, nPoints, null);
+        // The trailing null argument is passed through to GetSimplePolyline unchanged.
+        return GetSimplePolyline(curve, fDeviation, simplePolyinePoints, nPoints, null);
     }
 
     internal static unsafe void Destroy(gbXML.SBModel* _This)
@@ -1306,10 +1306,10 @@ internal partial class Module1
     static Module1()
     {
         _AfxInitManaged();
-        wb();
+        RegisterShutdown();
     }
 
-    internal static unsafe void wd()
+    internal static unsafe void Shutdown()
     {
     }
 

@@ -195,7 +195,7 @@ internal partial class Module1
         _This->_Ptr = 0;
     }
 
-    internal static unsafe void cxs(AcGeLineSeg2d* _Obj, AcGeLineSeg2d* _Right)
+    internal static unsafe void Copy(AcGeLineSeg2d* _Obj, AcGeLineSeg2d* _Right)
     {
         void* block = @new(32uL);
         memmove(block, (void*)_Right->_Ptr, 32uL);
@@ -203,15 +203,15 @@ internal partial class Module1
         _Obj->_Unbounded = _Right->_Unbounded;
     }
 
-    internal static unsafe AcGeCurve2d* bow(AcGeCurve2d* curve)
+    internal static unsafe AcGeCurve2d* CopyUnbounded(AcGeCurve2d* curve)
     {
         AcGeCurve2d* copy = (AcGeCurve2d*)@new(16uL);
-        cxs((AcGeLineSeg2d*)copy, (AcGeLineSeg2d*)curve);
+        Copy((AcGeLineSeg2d*)copy, (AcGeLineSeg2d*)curve);
         copy->_Unbounded = 1;
         return copy;
     }
 
-    internal static unsafe void aer(AcGeCurve2d* curve1, AcGeCurve2d* curve2, int* count, AcGePoint2d* p1, AcGePoint2d* p2)
+    internal static unsafe void IntersectWith(AcGeCurve2d* curve1, AcGeCurve2d* curve2, int* count, AcGePoint2d* p1, AcGePoint2d* p2)
     {
         AcGePoint2d* a = (AcGePoint2d*)curve1->_Ptr;
         AcGePoint2d* b = (AcGePoint2d*)curve2->_Ptr;
@@ -235,7 +235,7 @@ internal partial class Module1
         p1->y = a[0].y + t * ry;
     }
 
-    internal static unsafe double bhx(AecGeRing* ring)
+    internal static unsafe double SignedArea(AecGeRing* ring)
     {
         AcGePoint2d* v = (AcGePoint2d*)ring->_Ptr;
         double area = 0.0;
@@ -247,7 +247,7 @@ internal partial class Module1
         return area / 2.0;
     }
 
-    internal static unsafe Acad.ErrorStatus cdr(AcGeCurve2d* curve, double fDeviation, AModeler.Point3d** simplePolyinePoints, int* nPoints, void* _Arg)
+    internal static unsafe Acad.ErrorStatus GetSimplePolyline(AcGeCurve2d* curve, double fDeviation, AModeler.Point3d** simplePolyinePoints, int* nPoints, void* _Arg)
     {
         AcGePoint2d* ends = (AcGePoint2d*)curve->_Ptr;
         AModeler.Point3d* points = (AModeler.Point3d*)@new(48uL);
@@ -264,7 +264,7 @@ internal partial class Module1
     /// The x axis follows the arbitrary-axis rule: world y x normal when the normal is near the world z axis,
     /// else world z x normal.
     /// </summary>
-    internal static unsafe Acad.ErrorStatus cds(AcGeMatrix3d* ecs, AModeler.Face* face, AcGeMatrix3d* matToEcs)
+    internal static unsafe Acad.ErrorStatus ComputeFaceEcs(AcGeMatrix3d* ecs, AModeler.Face* face, AcGeMatrix3d* matToEcs)
     {
         AcGeVector3d z = face->normal;
         AcGeVector3d x = Math.Abs(z.x) < 1.0 / 64.0 && Math.Abs(z.y) < 1.0 / 64.0
@@ -313,7 +313,7 @@ internal partial class Module1
         return bycClass;
     }
 
-    internal static unsafe bool agh(AcDbObjectId objectId, AcRxClass* acRXClass)
+    internal static unsafe bool IsOfClass(AcDbObjectId objectId, AcRxClass* acRXClass)
     {
         return *(AcRxClass**)objectId._Ptr == acRXClass;
     }
