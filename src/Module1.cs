@@ -1314,8 +1314,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Bounds-checked memcpy: the checks, errno values and codes of memmove_s, but a null source or a too-small
-    /// destination first clears the destination's _DestinationSize bytes.
+    /// Bounds-checked memcpy: the checks, errno values and codes of memmove_s, but a null source or a
+    /// too-small destination first clears the destination's _DestinationSize bytes.
     /// </summary>
     internal static unsafe int memcpy_s(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
     {
